@@ -141,7 +141,7 @@ public class BotController : MonoBehaviour
 
     private void Update()
     {
-        if (GameController.Instance.playerData.gameState == GameState.Playing)
+        if (GameController.Instance.playerData.gameState == GameState.Play)
         {
             if (isAlive)
             {

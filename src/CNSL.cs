@@ -682,10 +682,20 @@ public class CNSL : MonoBehaviour
 
 		void Awake()
 		{
+			LoadLogs();
+			InitLogHolder();
+			InitInfoHolder();
+			InitOpenButton();
+			Application.logMessageReceived += HandleUnityLog;
+			SetVisible(!showOpenButton);
 		}
 
 		void Update()
 		{
+			UpdateOpenButtonStuff();
+			UpdateVariableListeners();
+			UpdateLogs();
+			UpdateInfo();
 		}
 
 	#endregion

@@ -92,7 +92,7 @@ public class GameController : MonoBehaviour
     public HealthBarResources healthBarForResources;
     [Header("Крафт объектов")]
     public Creator creator;
-    public BuildSaver buildsaver;
+    public BuildSaverFile buildsaver;
     [Header("UIControllers")]
     public FogOfWar fog;
     public CooldownController cooldown;
@@ -563,6 +563,9 @@ public class GameController : MonoBehaviour
     public void Eat(string type) //+
     {
         GeneralItem temp = ItemsSetup.Instance.GetStats(type);
+        playerData.ChangeStats((FoodItem)temp);
+        soundEat.Play();
+        ConsumeItem(type);
     }
     //Одежда
 
@@ -600,10 +603,29 @@ public class GameController : MonoBehaviour
     public void Wear(string type) //+
     {
         GeneralItem temp = ItemsSetup.Instance.GetStats(type);
+        ConsumeItem(type);
+        PutOn((ClothesItem)temp);
     }
     public void LoadWear(string type)
     {
         GeneralItem temp = ItemsSetup.Instance.GetStats(type);
+        // A worn piece is saved outside the backpack, so nothing is taken from it here.
+        PutOn((ClothesItem)temp);
+    }
+    void PutOn(ClothesItem clothes)
+    {
+        // A piece already in the slot goes back to the backpack and its boost is undone.
+        if (clothController.weared.ContainsKey(clothes.slot))
+        {
+            ClothesItem old = clothController.weared[clothes.slot].Stats;
+            clothController.RemoveCloth(old);
+            LootTheItem(old.itemID, 1, true);
+            playerData.ChangeMaxStats(-old.AddHealth, -old.AddEnergy, -old.AddWarm, -old.WarmCoaf, 0f, -old.BagSlotAdd);
+        }
+        clothController.weared[clothes.slot] = clothController.clothes[clothes.itemID];
+        clothController.UpdateArmor();
+        UpdateWear(clothes);
+        playerData.ChangeMaxStats(clothes.AddHealth, clothes.AddEnergy, clothes.AddWarm, clothes.WarmCoaf, 0f, clothes.BagSlotAdd);
     }
 
     /// <summary>

@@ -150,9 +150,7 @@ public class GameSaver : MonoBehaviour {
 
         var hotPanel = InventoryHotPanel.Instance;
         var count = PlayerPrefs.GetInt("FastAccessCount", 0);
-        // SaveAll writes entries from index 0, but this loop starts at 1, so entry 0 is not
-        // restored here.
-        for(int i = 1; i < count; i++) {
+        for(int i = 0; i < count; i++) {
             var itemName = PlayerPrefs.GetString("FastAccess" + i, string.Empty);
             // Throws KeyNotFoundException if a saved name is not in the backpack's dictionary.
             InventoryHotPanel.Instance.AddItem(InventoryBackpack.Instance.itemsDictionary[itemName]);

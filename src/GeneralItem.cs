@@ -3,9 +3,9 @@ using UnityEngine;
 
 public enum ItemClass { NONE, HAND_BREAKING, HAND_HEALTH, HAND_WOODENPICK, HAND_IRON, HAND_GOLDEN, HAND_DIAMOND }
 
-public enum ItemUsingType { NONE, FLY, JUMP, TRAIN, RUN, HAND }
+public enum ItemUsingType { NONE, FLY, JUMP, TRAIN, RUN, HAND, Eat, Equip, Enchant, Use, Loot }
 
-public enum buildMode { NEUTRAL, PREVIEW, DELETING, READY }
+public enum buildMode { NEUTRAL, PREVIEW, DELETING, READY, None, Normal, OnlyFloorCraft }
 
 /// <summary>
 /// Clothes, food and other items share this menu path, so the asset menu entries collide.

@@ -86,7 +86,7 @@ public class PlayerController : MonoBehaviour {
         Debug.LogWarning("YOU WIN!");
         Analytics.Instance.events.main.WinLevel(-1);
         Analytics.Instance.CurrentMenu = AnalyticsPack.Menu.WinWindow;
-        GameController.Instance.ScreenLose.SetActive(true);
+        GameController.Instance.ScreenWin.SetActive(true);
         GameController.Instance.HideJOY();
 		// Freezing time stops PlayerData.UpdateHealth from calling Death again, since it needs
 		// timeScale above zero.

@@ -294,7 +294,7 @@ public class RecipeDetails : MonoBehaviour
                     }
                 }
             }
-            if (recipe.recList == RecipeList.Cook && !GameController.Instance.canCook)
+            if (recipe.recList == RecipeList.Cook && !GameController.Instance.playerData.nearFire)
             {
                 result = false;
                 CraftButtonText.text = "Campfire is required";

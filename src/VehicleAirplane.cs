@@ -23,8 +23,7 @@ public class VehicleAirplane : MonoBehaviour
         inAirplane = false;
         pltr.GetComponent<Rigidbody>().useGravity = true;
         pltr.GetComponent<UnityStandardAssets.Characters.FirstPerson.FirstPersonController>().m_UseHeadBob = true;
-        // The controller stays disabled here, unlike in Vehicle.Exit.
-        pltr.GetComponent<CharacterController>().enabled = false;
+        pltr.GetComponent<CharacterController>().enabled = true;
         btn.transform.localScale = new Vector3(0, 0, 0);
 
         // Pitch and roll are dropped so the player stands upright after leaving.

@@ -1,0 +1,78 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+// The Unity player's part: holds the scenes, starts with the menu, runs frames and hands typed input
+// to the game. Commands: wait S | tap NAME | goto NAME | goto X Y Z | axis NAME V | show
+public static class Host
+{
+    public static void Main()
+    {
+        Start();
+        string line;
+        while ((line = System.Console.ReadLine()) != null)
+        {
+            System.Console.WriteLine("> " + line);
+            Do(line);
+        }
+    }
+
+    public static void Start()
+    {
+        Engine.RegisterScene("menu", MenuScene.Build);
+        Engine.RegisterScene("game", GameScene.Build);
+        Engine.Load();
+        Engine.Step();
+    }
+
+    public static void Do(string line)
+    {
+        string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (w.Length == 0) return;
+        string rest = string.Join(" ", w.Skip(1));
+        switch (w[0])
+        {
+            case "wait":
+                Engine.Run(Number(w[1]));
+                break;
+            case "tap":
+                Tap(rest);
+                break;
+            case "goto":
+                GameObject target = w.Length == 4 ? null : GameObject.Find(rest);
+                if (w.Length != 4 && target == null) { Say("nothing called " + rest); break; }
+                GameObject.Find("FPSController").transform.position = target != null
+                    ? target.transform.position : new Vector3(Number(w[1]), Number(w[2]), Number(w[3]));
+                Engine.Step();
+                break;
+            case "axis":
+                Engine.SetAxis(w[1], Number(w[2]));
+                break;
+            case "show":
+                foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>())
+                    if (t.enabled && t.text != "") Say(t.name + ": " + t.text);
+                break;
+            default:
+                Say("commands: wait S | tap NAME | goto NAME | goto X Y Z | axis NAME V | show");
+                break;
+        }
+    }
+
+    static void Tap(string name)
+    {
+        GameObject go = GameObject.Find(name);
+        Button button = go == null ? null : go.GetComponent<Button>();
+        EventTrigger trigger = go == null ? null : go.GetComponent<EventTrigger>();
+        if (button != null) button.onClick.Invoke();
+        else if (trigger != null) trigger.OnPointerClick(new PointerEventData(null));
+        else { Say("nothing to tap called " + name); return; }
+        Engine.Step();
+    }
+
+    static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+
+    static void Say(string s) => System.Console.WriteLine(s);
+}

@@ -1,0 +1,1 @@
+public enum BotSounds { Attack, GetHit, Death }

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+/// <summary>
+/// A star over a place in the world; the player reaching it marks its map point visited. ident
+/// keys its saved state.
+/// </summary>
+public class FlyingStarPoint : MonoBehaviour
+{
+    public MapPointHolder mapaPoint;
+    public int ident;
+
+    /// <summary>
+    /// The star (this object's children) shows until its point is visited. The object itself
+    /// stays active so GameSaver still finds it.
+    /// </summary>
+    public void UpdateState()
+    {
+        for (int i = 0; i < transform.childCount; i++)
+        {
+            transform.GetChild(i).gameObject.SetActive(mapaPoint.type != MapPointHolder.MapPointType.Visited);
+        }
+    }
+
+    void OnTriggerEnter(Collider col)
+    {
+        if (col.CompareTag("Player"))
+        {
+            mapaPoint.ChangeTo(MapPointHolder.MapPointType.Visited);
+            UpdateState();
+        }
+    }
+}

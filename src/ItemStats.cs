@@ -1,0 +1,7 @@
+/// <summary>
+/// Base of the item stat blocks (FoodStats, ClothesStats).
+/// </summary>
+[System.Serializable]
+public class ItemStats
+{
+}
