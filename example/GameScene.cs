@@ -38,6 +38,7 @@ public partial class GameScene
         s.Zones();
         s.Console();
         s.Shop();
+        s.Wear();
     }
 
     partial void Core();
@@ -50,6 +51,7 @@ public partial class GameScene
     partial void Zones();
     partial void Console();
     partial void Shop();
+    partial void Wear();
 
     // The item and recipe assets, and the registry that holds them.
     void Items()

@@ -63,13 +63,27 @@ public static class Host
 
     static void Tap(string name)
     {
-        GameObject go = GameObject.Find(name);
+        GameObject go = GameObject.Find(name) ?? ByCaption(name);
         Button button = go == null ? null : go.GetComponent<Button>();
         EventTrigger trigger = go == null ? null : go.GetComponent<EventTrigger>();
         if (button != null) button.onClick.Invoke();
         else if (trigger != null) trigger.OnPointerClick(new PointerEventData(null));
         else { Say("nothing to tap called " + name); return; }
         Engine.Step();
+    }
+
+    // No object of that name: a control known by the caption it shows (the debug console's cells all
+    // share one name): "CAPTION" taps its first button, "CAPTION/CHILD" the child of that name.
+    static GameObject ByCaption(string name)
+    {
+        string[] p = name.Split('/');
+        foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>())
+            if (t.text == p[0] || t.text.StartsWith(p[0] + " "))
+            {
+                Transform b = p.Length > 1 ? t.transform.Find(p[1]) : t.GetComponentInChildren<Button>()?.transform;
+                if (b != null) return b.gameObject;
+            }
+        return null;
     }
 
     static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);

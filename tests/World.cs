@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using UnityEngine;
 
-// Each test starts the engine afresh on its own persistent data folder.
+// Each test starts the engine afresh on its own persistent data folder, and plays through the host.
 static class World
 {
     public static string Fresh()
@@ -12,5 +12,30 @@ static class World
         Environment.SetEnvironmentVariable("GAME_DATA_PATH", path);
         Engine.Reset();
         return path;
+    }
+
+    // The player starts the game from the menu (a new game on a fresh folder, else a continue).
+    public static void Start()
+    {
+        Host.Start();
+        Host.Do("wait 0.1");
+        Host.Do("tap Play");
+        Host.Do("wait 0.1");
+    }
+
+    // A new game, past the intro pages and the tutorial: ready to play.
+    public static void Play()
+    {
+        Fresh();
+        Start();
+        for (int i = 0; i < 3; i++) Host.Do("tap ButtonSkip");
+        Host.Do("tap ButtonCloseTutor");
+    }
+
+    // The game quit and started again on the same data folder.
+    public static void Restart()
+    {
+        Engine.Reset();
+        Start();
     }
 }

@@ -70,12 +70,15 @@ public static class AppodealAdsVR
     }
 }
 
+// Sits on an active object (MonoSingleton finds active ones only) and shows its hidden window panel.
 public class NoMoneyWindow : MonoSingleton<NoMoneyWindow>
 {
+    public GameObject window;
+
     // The window opens; no ad can be watched, so onWatch and onReward are never called.
     public void OpenWindow(Action onWatch, Action<int> onReward)
     {
         Debug.Log("Ads: NoMoneyWindow.OpenWindow");
-        gameObject.SetActive(true);
+        window.SetActive(true);
     }
 }
