@@ -41,6 +41,8 @@ public partial class GameScene
         gc.clothController = controller.AddComponent<ClothController>();
         gc.missionController = controller.AddComponent<MissionController>();
         gc.fog = controller.AddComponent<FogOfWar>();
+        gc.missionController.missions.Add(new MissionController.Mission { subMissions = new List<MissionController.SubMission>
+            { new MissionController.SubMission { needChecks = 3 }, new MissionController.SubMission { needChecks = 1 } } });
         gc.buildsaver = controller.AddComponent<BuildSaverFile>();
         gc.playerController = pc;
         gc.weaponController = weapons;
