@@ -46,7 +46,7 @@ public static class Host
                 if (w.Length != 4 && target == null) { Say("nothing called " + rest); break; }
                 GameObject.Find("FPSController").transform.position = target != null
                     ? target.transform.position : new Vector3(Number(w[1]), Number(w[2]), Number(w[3]));
-                Engine.Step();
+                Engine.Run(2 * Engine.FrameTime); // at least one fixed step, where triggers are checked
                 break;
             case "axis":
                 Engine.SetAxis(w[1], Number(w[2]));
@@ -66,6 +66,8 @@ public static class Host
         GameObject go = GameObject.Find(name) ?? ByCaption(name);
         Button button = go == null ? null : go.GetComponent<Button>();
         EventTrigger trigger = go == null ? null : go.GetComponent<EventTrigger>();
+        // An object with neither (an inventory entry): the first button inside it (its first stack).
+        if (go != null && button == null && trigger == null) button = go.GetComponentInChildren<Button>();
         if (button != null) button.onClick.Invoke();
         else if (trigger != null) trigger.OnPointerClick(new PointerEventData(null));
         else { Say("nothing to tap called " + name); return; }

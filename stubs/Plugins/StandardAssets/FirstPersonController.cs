@@ -4,6 +4,8 @@ using UnityStandardAssets.CrossPlatformInput;
 
 namespace UnityStandardAssets.Characters.FirstPerson
 {
+    // As in Standard Assets, the controller brings its footstep AudioSource (VehicleAirplane mutes it).
+    [RequireComponent(typeof(AudioSource))]
     public class FirstPersonController : MonoBehaviour
     {
         public bool m_IsWalking;
