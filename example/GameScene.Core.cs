@@ -178,7 +178,7 @@ public partial class GameScene
         T panel = Kit.Add<T>(name, parent);
         panel.maxSize = size;
         panel.gridLayoutGroup = Kit.Add<GridLayoutGroup>(name + "Grid", panel.transform);
-        panel.countText = Kit.Label(name + "Count", panel.transform);
+        if (withEmptySlots) panel.countText = Kit.Label(name + "Count", panel.transform);
         GameObject prefab = Engine.Prefab(itemName);
         prefab.AddComponent<InventoryItemParent>();
         Image icon = Kit.Img(itemName + "Part", prefab.transform);

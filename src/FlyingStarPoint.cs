@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A star over a place in the world; the player reaching it marks its map point visited. ident
-/// keys its saved state.
+/// A star over a place in the world, shown until its map point is visited. ident keys its saved
+/// state.
 /// </summary>
 public class FlyingStarPoint : MonoBehaviour
 {
@@ -18,15 +18,6 @@ public class FlyingStarPoint : MonoBehaviour
         for (int i = 0; i < transform.childCount; i++)
         {
             transform.GetChild(i).gameObject.SetActive(mapaPoint.type != MapPointHolder.MapPointType.Visited);
-        }
-    }
-
-    void OnTriggerEnter(Collider col)
-    {
-        if (col.CompareTag("Player"))
-        {
-            mapaPoint.ChangeTo(MapPointHolder.MapPointType.Visited);
-            UpdateState();
         }
     }
 }

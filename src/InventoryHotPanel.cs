@@ -22,9 +22,11 @@ public class InventoryHotPanel : InventoryPanel
 		base.UpdateItemCount(parent.type, parent.count);
 	}
 
+	// Takes the item off the panel (the menu passes the count of the stack tapped, which may be
+	// one of several: all of its units go, as they follow the backpack).
 	public void RemoveItem(InventoryItemParent parent, int count)
 	{
-		RemoveItem(parent.type, count);
+		RemoveItem(parent.type, GetItemCount(parent.type));
 	}
 
 	// Only items already on the panel follow the backpack.

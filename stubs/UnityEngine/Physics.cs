@@ -195,8 +195,8 @@ namespace UnityEngine
                     else if (Moving(body[i]) || Moving(body[j])) hits.Add(pair);
                 }
             }
-            foreach (var p in now) if (!touching.Contains(p)) { Tell(p.Item1, "OnTriggerEnter", p.Item2); Tell(p.Item2, "OnTriggerEnter", p.Item1); }
             foreach (var p in touching) if (!now.Contains(p)) { Tell(p.Item1, "OnTriggerExit", p.Item2); Tell(p.Item2, "OnTriggerExit", p.Item1); }
+            foreach (var p in now) if (!touching.Contains(p)) { Tell(p.Item1, "OnTriggerEnter", p.Item2); Tell(p.Item2, "OnTriggerEnter", p.Item1); }
             touching.Clear();
             touching.UnionWith(now);
             foreach (var p in hits)
