@@ -7,9 +7,8 @@ using Xunit;
 // item, played through the host; and the checks they rest on.
 public class CraftingTests
 {
-    static string Id(string name) => ItemsSetup.Instance.GetStatsByName(name).itemID;
 
-    static int Count(string name) => InventoryBackpack.Instance.GetItemCount(Id(name));
+    static int Count(string name) => InventoryBackpack.Instance.GetItemCount(World.Id(name));
 
     static string[] Entries() => Object.FindObjectsOfType<RecipeItem>().Select(r => r.text.text).ToArray();
 
@@ -17,7 +16,7 @@ public class CraftingTests
 
     static string CraftText() => RecipeDetails.Instance.CraftButtonText.text;
 
-    static Weapon Axe() => WeaponController.Instance.GetWeapon(WeaponController.Instance.GetNumber(Id("Axe")));
+    static Weapon Axe() => WeaponController.Instance.GetWeapon(WeaponController.Instance.GetNumber(World.Id("Axe")));
 
     // The player taps a recipe in the list (by its caption; "Boat" also names the boat in the water).
     static void Pick(string name)
@@ -28,7 +27,7 @@ public class CraftingTests
 
     static void Near(Vector3 expected, Vector3 actual) => Assert.True(Vector3.Distance(expected, actual) < 0.001f, actual.ToString());
 
-    static void Give(string name, int count) => GameController.Instance.LootTheItem(Id(name), count);
+    static void Give(string name, int count) => GameController.Instance.LootTheItem(World.Id(name), count);
 
     static void Use(string name)
     {
@@ -124,7 +123,7 @@ public class CraftingTests
         GameController gc = GameController.Instance;
         Give("Wood", 4);
         Give("Axe", 1);
-        gc.Equip(Id("Axe"));
+        gc.Equip(World.Id("Axe"));
         Axe().durability = 1;
         SkillController.Instance.AddStep(Skills.Building, 50);
         Host.Do("goto CraftStation");
@@ -134,9 +133,9 @@ public class CraftingTests
         Host.Do("wait 2.5");
         Assert.Equal(new[] { 1, 2, 0 }, new[] { Count("Wall"), Count("Wood"), Count("Axe") });
         Assert.Equal(30, Axe().durability);
-        Assert.Equal(Id("Hand"), gc.weaponController.currentWeaponType);
+        Assert.Equal(World.Id("Hand"), gc.weaponController.currentWeaponType);
         Transform journal = LootJournal.Instance.transform;
-        Assert.Contains(Enumerable.Range(0, journal.childCount), i => journal.GetChild(i).GetComponent<LootJournalItem>().text.text == Id("Axe") + " is broken");
+        Assert.Contains(Enumerable.Range(0, journal.childCount), i => journal.GetChild(i).GetComponent<LootJournalItem>().text.text == World.Id("Axe") + " is broken");
     }
 
     [Fact]
@@ -162,7 +161,7 @@ public class CraftingTests
         Assert.Equal(1, Count("Wall"));
         Assert.Null(GameObject.Find("ButtonPlace"));
         // Taken down again, it gives its wall back.
-        Assert.Equal(Id("Wall"), wall.GetComponent<TreeController>().loot.Single().item);
+        Assert.Equal(World.Id("Wall"), wall.GetComponent<TreeController>().loot.Single().item);
 
         // The autosave (every 60 s) writes the builds.
         Host.Do("wait 61");

@@ -5,16 +5,8 @@ using Xunit;
 // Jobs 6-9: loot, box, item menu and fast access, played through the host; and the rules they rest on.
 public class InventoryTests
 {
-    static string Id(string name) => ItemsSetup.Instance.GetStatsByName(name).itemID;
 
-    static int[] Counts(InventoryPanel panel, params string[] names) => names.Select(n => panel.GetItemCount(Id(n))).ToArray();
-
-    // Journal lines, the queued ones too.
-    static string[] Journal()
-    {
-        Transform j = LootJournal.Instance.transform;
-        return Enumerable.Range(0, j.childCount).Select(i => j.GetChild(i).GetComponent<LootJournalItem>().text.text).ToArray();
-    }
+    static int[] Counts(InventoryPanel panel, params string[] names) => names.Select(n => panel.GetItemCount(World.Id(n))).ToArray();
 
     static string[] MenuButtons()
     {
@@ -43,7 +35,7 @@ public class InventoryTests
         Assert.Equal(0, InventoryBackpack.Instance.currentSize);
         Host.Do("wait 1");
         Assert.Equal(new[] { 3, 4, 2, 1 }, Counts(InventoryBackpack.Instance, "Berry", "Wood", "Stone", "Axe"));
-        Assert.Equal(new[] { "Berry +3", "Wood +4", "Stone +2", "Axe +1" }, Journal());
+        Assert.Equal(new[] { "Berry +3", "Wood +4", "Stone +2", "Axe +1" }, World.Journal());
         Assert.Equal(15, gc.playerData.scores);
         Assert.Equal(40, gc.playerData.playerXP);
         Assert.Equal(3, gc.playerData.playerLVL);
@@ -59,15 +51,15 @@ public class InventoryTests
         World.Play();
         GameController gc = GameController.Instance;
         InventoryBackpack bag = InventoryBackpack.Instance;
-        gc.LootTheItem(Id("Stone"), 1);
+        gc.LootTheItem(World.Id("Stone"), 1);
         bag.maxSize = 2;
         Loot("LootPile");
         // Berries take the last slot, stones stack on their own, wood and the axe wait: the list
         // closes up behind each entry taken and the skipped ones stay in place.
         Assert.Equal(new[] { 3, 0, 3, 0 }, Counts(bag, "Berry", "Wood", "Stone", "Axe"));
         LootItem pile = GameObject.Find("LootPile").GetComponent<LootItem>();
-        Assert.Equal(new[] { Id("Wood"), Id("Axe") }, pile.loot.Select(l => l.item));
-        Assert.Equal("Inventory is full", Journal().Last());
+        Assert.Equal(new[] { World.Id("Wood"), World.Id("Axe") }, pile.loot.Select(l => l.item));
+        Assert.Equal("Inventory is full", World.Journal().Last());
         Assert.True(gc.btnLoot.activeSelf);
 
         bag.maxSize = 9;
@@ -83,7 +75,7 @@ public class InventoryTests
         World.Play();
         GameController gc = GameController.Instance;
         InventoryBackpack bag = InventoryBackpack.Instance;
-        string meat = Id("Raw Meat"), axe = Id("Axe");
+        string meat = World.Id("Raw Meat"), axe = World.Id("Axe");
         gc.LootTheItem(meat, 25);
         InventoryItemParent entry = bag.itemsDictionary[meat];
         Assert.Equal(new[] { 10, 10, 5 }, entry.parts.Select(p => p.count));
@@ -114,14 +106,14 @@ public class InventoryTests
         Assert.Equal(new[] { 2, 12, 1 }, Counts(box, "Rope", "Raw Meat", "Crystal"));
         Assert.Equal("4/6", box.countText.text);
         Host.Do("tap RopeBoxItem(Clone)");
-        Assert.Equal(2, InventoryBackpack.Instance.GetItemCount(Id("Rope")));
-        Assert.Equal(2, InventoryBackpackBox.Instance.GetItemCount(Id("Rope")));
-        Assert.False(box.HaveItem(Id("Rope")));
+        Assert.Equal(2, InventoryBackpack.Instance.GetItemCount(World.Id("Rope")));
+        Assert.Equal(2, InventoryBackpackBox.Instance.GetItemCount(World.Id("Rope")));
+        Assert.False(box.HaveItem(World.Id("Rope")));
         Host.Do("tap ButtonCloseBox");
         Assert.False(gc.boxPanel.activeSelf);
         Assert.Equal(1, Time.timeScale);
         Chest chest = GameObject.Find("Chest").GetComponent<Chest>();
-        Assert.Equal(new[] { Id("Raw Meat"), Id("Crystal") }, chest.loot.Select(l => l.item));
+        Assert.Equal(new[] { World.Id("Raw Meat"), World.Id("Crystal") }, chest.loot.Select(l => l.item));
         Assert.Equal(new[] { 12, 1 }, chest.loot.Select(l => l.minCount));
 
         Host.Do("goto 0 1 0");
@@ -149,29 +141,29 @@ public class InventoryTests
         SkillController.Instance.skills[(int)Skills.Cooking].level = 5;
         Host.Do("tap MenuEat");
         Assert.Equal(70, gc.playerData.fulnessCurrent);
-        Assert.Equal(2, bag.GetItemCount(Id("Berry")));
+        Assert.Equal(2, bag.GetItemCount(World.Id("Berry")));
         Assert.True(DropDownMenu.Instance.content.activeSelf);
         Host.Do("tap MenuFastAccess");
-        Assert.True(InventoryHotPanel.Instance.HaveItem(Id("Berry")));
+        Assert.True(InventoryHotPanel.Instance.HaveItem(World.Id("Berry")));
         Assert.False(DropDownMenu.Instance.content.activeSelf);
         Host.Do("tap BerryBackpackItem(Clone)");
         Assert.Equal(new[] { "MenuEat", "MenuUse", "MenuAtTheBag", "MenuDrop", "MenuClose" }, MenuButtons());
         Host.Do("tap MenuAtTheBag");
-        Assert.False(InventoryHotPanel.Instance.HaveItem(Id("Berry")));
+        Assert.False(InventoryHotPanel.Instance.HaveItem(World.Id("Berry")));
         Host.Do("tap WoodBackpackItem(Clone)");
         Assert.Equal(new[] { "MenuUse", "MenuDrop", "MenuClose" }, MenuButtons());
         Host.Do("tap MenuClose");
 
         Host.Do("tap AxeBackpackItem(Clone)");
         Host.Do("tap MenuUse");
-        Assert.Equal(Id("Axe"), gc.weaponController.currentWeaponType);
+        Assert.Equal(World.Id("Axe"), gc.weaponController.currentWeaponType);
         Host.Do("tap AxeBackpackItem(Clone)");
         Host.Do("tap MenuDrop");
-        Assert.Equal(Id("Hand"), gc.weaponController.currentWeaponType);
-        Assert.False(bag.HaveItem(Id("Axe")));
+        Assert.Equal(World.Id("Hand"), gc.weaponController.currentWeaponType);
+        Assert.False(bag.HaveItem(World.Id("Axe")));
         Chest dropped = GameObject.Find("DroppedBox(Clone)").GetComponent<Chest>();
         Assert.Equal(gc.playerController.transform.position, dropped.transform.position);
-        Assert.Equal((Id("Axe"), 1), (dropped.loot[0].item, dropped.loot[0].minCount));
+        Assert.Equal((World.Id("Axe"), 1), (dropped.loot[0].item, dropped.loot[0].minCount));
     }
 
     [Fact]
@@ -179,7 +171,7 @@ public class InventoryTests
     {
         World.Play();
         GameController gc = GameController.Instance;
-        string berry = Id("Berry");
+        string berry = World.Id("Berry");
         Loot("LootPile");
         Host.Do("tap ButtonInventory");
         Host.Do("tap BerryBackpackItem(Clone)");

@@ -5,7 +5,6 @@ using Xunit;
 
 public class ShopTests
 {
-    static string Id(string name) => ItemsSetup.Instance.GetStatsByName(name).itemID;
 
     // A new game with the inventory's market page open: the gearman's offer, then ShopManager's entries.
     static BuyResource[] OpenMarket()
@@ -20,22 +19,21 @@ public class ShopTests
     public void BuyingAddsTheItemTakesTheMoneyAsksAnAdRefreshesTheMarketAndRerollsTheGearman()
     {
         BuyResource[] offers = OpenMarket();
-        var logs = new List<string>();
-        Application.logMessageReceived += (text, trace, type) => logs.Add(text);
+        List<string> logs = World.Logs();
         Assert.Equal(new[] { "Wood", "Berry", "Rope" }, offers.Select(o => o.txtRes.text));
         Assert.Equal(new[] { "30", "10", "40" }, offers.Select(o => o.txtCost.text));
         GameController.Instance.GimmeMoney(45);
         offers[2].txtCost.text = "";
 
         Host.Do("tap ShopEntry(Clone)");
-        Assert.Equal(5, InventoryBackpack.Instance.GetItemCount(Id("Berry")));
+        Assert.Equal(5, InventoryBackpack.Instance.GetItemCount(World.Id("Berry")));
         Assert.Equal(35, GameController.Instance.playerData.scores);
         Assert.Contains("Ads: AdsController.Show(buyitem)", logs);
         Assert.Equal("40", offers[2].txtCost.text);
 
         List<Loot> before = offers[0].loots;
         Host.Do("tap GearmanOffer");
-        Assert.Equal(3, InventoryBackpack.Instance.GetItemCount(Id("Wood")));
+        Assert.Equal(3, InventoryBackpack.Instance.GetItemCount(World.Id("Wood")));
         Assert.Equal(5, GameController.Instance.playerData.scores);
         Assert.NotSame(before, offers[0].loots);
         Assert.All(offers[0].loots, l => Assert.NotEqual(itemsGrade.Rare, l.itemObj.Grade));
@@ -50,15 +48,15 @@ public class ShopTests
         GameController.Instance.GimmeMoney(5);
         Host.Do("tap ShopEntry(Clone)");
         Assert.NotNull(GameObject.Find("NoMoneyPanel"));
-        Assert.False(InventoryBackpack.Instance.HaveItem(Id("Berry")));
+        Assert.False(InventoryBackpack.Instance.HaveItem(World.Id("Berry")));
         Assert.Equal(5, GameController.Instance.playerData.scores);
         Host.Do("tap ButtonCloseNoMoney");
 
         GameController.Instance.GimmeMoney(100);
-        GameController.Instance.LootTheItem(Id("Stone"), 90);
+        GameController.Instance.LootTheItem(World.Id("Stone"), 90);
         Assert.Equal(InventoryBackpack.Instance.maxSize, InventoryBackpack.Instance.currentSize);
         Host.Do("tap ShopEntry(Clone)");
-        Assert.False(InventoryBackpack.Instance.HaveItem(Id("Berry")));
+        Assert.False(InventoryBackpack.Instance.HaveItem(World.Id("Berry")));
         Assert.Equal(105, GameController.Instance.playerData.scores);
         Transform journal = LootJournal.Instance.transform;
         Assert.Contains("Your inventory is full", Enumerable.Range(0, journal.childCount).Select(i => journal.GetChild(i).GetComponent<LootJournalItem>().text.text));

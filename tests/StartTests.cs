@@ -6,18 +6,11 @@ using Xunit;
 
 public class StartTests
 {
-    static List<string> Logs()
-    {
-        var logs = new List<string>();
-        Application.logMessageReceived += (text, trace, type) => logs.Add(text);
-        return logs;
-    }
-
     [Fact]
     public void MenuShowsAfterTheAdLoaderReportsAndPlayLoadsTheGame()
     {
         World.Fresh();
-        List<string> logs = Logs();
+        List<string> logs = World.Logs();
         Host.Start();
         Assert.True(GameObject.Find("LoadingMenu").activeSelf);
         Assert.Null(GameObject.Find("MainMenu"));

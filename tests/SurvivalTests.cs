@@ -13,21 +13,6 @@ public class SurvivalTests
 
     static string Shown(string name) => GameObject.Find(name).GetComponent<Text>().text;
 
-    static List<string> Journal()
-    {
-        var lines = new List<string>();
-        Transform journal = gc.lootJournal.transform;
-        for (int i = 0; i < journal.childCount; i++) lines.Add(journal.GetChild(i).GetComponent<LootJournalItem>().text.text);
-        return lines;
-    }
-
-    static List<string> Logs()
-    {
-        var logs = new List<string>();
-        Application.logMessageReceived += (text, trace, type) => logs.Add(text);
-        return logs;
-    }
-
     [Fact]
     public void StatsTickOnTheFixedStepTheBarsFollowAndPauseFreezesThem()
     {
@@ -70,8 +55,8 @@ public class SurvivalTests
         Host.Do("wait 1");
         Assert.InRange(health - pd.healthCurrent, 4f, 4.3f); // starving 2, tired 2, thirsty 0.2 a second
         Assert.True(gc.playerController.fps.isTired);
-        Assert.Contains("I am hungry", Journal());
-        Assert.Contains("I am exhausted", Journal());
+        Assert.Contains("I am hungry", World.Journal());
+        Assert.Contains("I am exhausted", World.Journal());
     }
 
     [Fact]
@@ -91,14 +76,14 @@ public class SurvivalTests
         pd.warm2Current = -90;
         Host.Do("wait 1.1");
         Assert.True(pd.barCold.gameObject.activeSelf);
-        Assert.Contains("I am freezing", Journal());
+        Assert.Contains("I am freezing", World.Journal());
     }
 
     [Fact]
     public void DeathShowsTheLoseScreenAndStopsTimeReviveRestoresAndWinShowsTheWinScreen()
     {
         World.Play();
-        List<string> logs = Logs();
+        List<string> logs = World.Logs();
         pd.fulnessCurrent = 40;
         gc.playerController.GetHit(150);
         Assert.True(GameObject.Find("sndDie").GetComponent<AudioSource>().isPlaying);
@@ -190,7 +175,7 @@ public class SurvivalTests
     public void AutosaveRunsEverySaveEverySecondsWithTheSavingBarAndTheBuilds()
     {
         World.Play();
-        List<string> logs = Logs();
+        List<string> logs = World.Logs();
         Host.Do("goto -7 1 -9");
         Host.Do("wait 58");
         Assert.DoesNotContain("AutoSaving...", logs);

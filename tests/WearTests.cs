@@ -7,8 +7,7 @@ public class WearTests
 {
     static GameController gc => GameController.Instance;
     static PlayerData pd => GameController.Instance.playerData;
-    static string Id(string name) => ItemsSetup.Instance.GetStatsByName(name).itemID;
-    static int Count(string name) => InventoryBackpack.Instance.GetItemCount(Id(name));
+    static int Count(string name) => InventoryBackpack.Instance.GetItemCount(World.Id(name));
     static Cloth Worn(Slot slot) => gc.clothController.weared.TryGetValue(slot, out Cloth c) ? c : null;
 
     static void Use(string name)
@@ -27,17 +26,11 @@ public class WearTests
         Host.Do("tap ButtonInventory");
     }
 
-    static string Journal()
-    {
-        Transform j = LootJournal.Instance.transform;
-        return j.GetChild(j.childCount - 1).GetComponent<LootJournalItem>().text.text;
-    }
-
     [Fact]
     public void EatingChangesTheStatsByTheFoodTimesTheCookingFactorConsumesOneAndPlaysTheSound()
     {
         World.Play();
-        gc.LootTheItem(Id("Cooked Meat"), 2);
+        gc.LootTheItem(World.Id("Cooked Meat"), 2);
         SkillController.Instance.skills[(int)Skills.Cooking].level = 5;
         pd.healthCurrent = pd.energyCurrent = 50;
         pd.fulnessCurrent = 20;
@@ -61,7 +54,7 @@ public class WearTests
         TakeClothes();
         Use("Hat");
         Assert.Equal(1, Count("Hat"));
-        Assert.Equal(Id("Hat"), Worn(Slot.head).Stats.itemID);
+        Assert.Equal(World.Id("Hat"), Worn(Slot.head).Stats.itemID);
         Assert.Equal("Hat", gc.Head.sprite.name);
         Assert.True(gc.Head.DurabilityBar.gameObject.activeSelf);
         Assert.Equal(1f, gc.Head.DurabilityBar.fillAmount);
@@ -119,11 +112,11 @@ public class WearTests
         Host.Do("wait 0.3");
         Host.Do("goto 0 1 0");
         Assert.Null(Worn(Slot.head));
-        Assert.Equal("Hat is broken", Journal());
+        Assert.Equal("Hat is broken", World.Journal().Last());
         Assert.Equal("Empty", gc.Head.sprite.name);
         Assert.Equal(100f, pd.healthMax);
         Assert.Equal(1, Count("Hat"));
-        Assert.Equal(20f, gc.clothController.clothes[Id("Hat")].Durability);
+        Assert.Equal(20f, gc.clothController.clothes[World.Id("Hat")].Durability);
         Assert.Equal(17f, Worn(Slot.body).Durability);
     }
 
@@ -138,7 +131,7 @@ public class WearTests
         gc.saver.SaveAll();
 
         World.Restart();
-        Assert.Equal(Id("Hat"), Worn(Slot.head).Stats.itemID);
+        Assert.Equal(World.Id("Hat"), Worn(Slot.head).Stats.itemID);
         Assert.Equal("Hat", gc.Head.sprite.name);
         Assert.Equal(0.75f, gc.Head.DurabilityBar.fillAmount);
         Assert.Equal(110f, pd.healthMax);
@@ -151,12 +144,12 @@ public class WearTests
     public void AWeaponIsEquippedAndShownItsWearIsSavedCrystalsEnchantItAndTheDefaultComesBackWhenItGoes()
     {
         World.Play();
-        gc.LootTheItem(Id("Axe"), 1);
-        gc.LootTheItem(Id("Crystal"), 1);
+        gc.LootTheItem(World.Id("Axe"), 1);
+        gc.LootTheItem(World.Id("Crystal"), 1);
         WeaponController wc = gc.weaponController;
         Host.Do("tap ButtonInventory");
         Use("Axe");
-        Assert.Equal(Id("Axe"), wc.currentWeaponType);
+        Assert.Equal(World.Id("Axe"), wc.currentWeaponType);
         Assert.Equal("Axe", wc.weaponScreen.ToolImage.sprite.name);
         Assert.Equal("100%", wc.weaponScreen.PercentText.text);
         Use("Crystal");
@@ -167,14 +160,14 @@ public class WearTests
 
         World.Restart();
         wc = gc.weaponController;
-        Assert.Equal(Id("Hand"), wc.currentWeaponType);
+        Assert.Equal(World.Id("Hand"), wc.currentWeaponType);
         Host.Do("tap ButtonInventory");
         Use("Axe");
         Assert.Equal("50%", wc.weaponScreen.PercentText.text);
         Assert.Equal(0.5f, wc.weaponScreen.FillArea.fillAmount);
         Assert.True(wc.currentWeapon.isEnchanted);
-        gc.ConsumeItem(Id("Axe"));
-        Assert.Equal(Id("Hand"), wc.currentWeaponType);
+        gc.ConsumeItem(World.Id("Axe"));
+        Assert.Equal(World.Id("Hand"), wc.currentWeaponType);
         Assert.Equal("Hand", wc.weaponScreen.ToolImage.sprite.name);
     }
 }

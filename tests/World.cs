@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 // Each test starts the engine afresh on its own persistent data folder, and plays through the host.
@@ -37,5 +39,22 @@ static class World
     {
         Engine.Reset();
         Start();
+    }
+
+    public static string Id(string itemName) => ItemsSetup.Instance.GetStatsByName(itemName).itemID;
+
+    // Every log line from now on.
+    public static List<string> Logs()
+    {
+        var logs = new List<string>();
+        Application.logMessageReceived += (text, trace, type) => logs.Add(text);
+        return logs;
+    }
+
+    // The journal's lines, the queued ones too.
+    public static List<string> Journal()
+    {
+        Transform j = LootJournal.Instance.transform;
+        return Enumerable.Range(0, j.childCount).Select(i => j.GetChild(i).GetComponent<LootJournalItem>().text.text).ToList();
     }
 }
