@@ -1,4 +1,4 @@
-// Stand-in for Unity's Animator and Animation: nothing animates, what is set is stored and can be read back.
+// Stand-in for Unity's Animator and Animation: nothing animates, what is set is stored.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,9 +9,6 @@ namespace UnityEngine
         public void SetFloat(string name, float value) => values[name] = value;
         public void SetInteger(string name, int value) => values[name] = value;
         public void SetTrigger(string name) => values[name] = 1f;
-        public float GetFloat(string name) => values.TryGetValue(name, out float v) ? v : 0f;
-        public int GetInteger(string name) => (int)GetFloat(name);
-        public bool GetBool(string name) => GetFloat(name) != 0f;
     }
 
     public class AnimationState
@@ -25,6 +22,5 @@ namespace UnityEngine
         // The scene's clips are not modelled: every clip asked for exists.
         public AnimationState this[string name] => new AnimationState();
         public void CrossFade(string animation) => playing = animation;
-        public bool IsPlaying(string name) => playing == name;
     }
 }

@@ -58,8 +58,7 @@ namespace UnityEngine
         public Component AddComponent(Type t)
         {
             foreach (RequireComponent r in t.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type q in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-                    if (q != null && GetComponent(q) == null) AddComponent(q);
+                if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
             if (t.IsInstanceOfType(transform)) return transform;
             Component c = Attach(t);
             Ser.Defaults(c, 0);
