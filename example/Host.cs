@@ -53,7 +53,7 @@ public static class Host
                 break;
             case "show":
                 foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>())
-                    if (t.enabled && t.text != "") Say(t.name + ": " + t.text);
+                    if (t.enabled && t.text != "" && !Shrunk(t.transform)) Say(t.name + ": " + t.text);
                 break;
             default:
                 Say("commands: wait S | tap NAME | goto NAME | goto X Y Z | axis NAME V | show");
@@ -87,6 +87,9 @@ public static class Host
             }
         return null;
     }
+
+    // A UI piece scaled to nothing (as the game hides some buttons) is not seen.
+    static bool Shrunk(Transform t) => t != null && (t.localScale == Vector3.zero || Shrunk(t.parent));
 
     static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
