@@ -15,6 +15,7 @@ public partial class GameScene
         // The player, and the camera it looks through.
         player = Kit.At(Kit.Obj("FPSController", world), 0, 1, 0);
         player.tag = "Player";
+        player.layer = LayerMask.NameToLayer("Player");
         player.AddComponent<CharacterController>();
         player.AddComponent<Rigidbody>();
         pc = player.AddComponent<PlayerController>();

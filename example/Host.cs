@@ -24,6 +24,7 @@ public static class Host
     {
         Engine.RegisterScene("menu", MenuScene.Build);
         Engine.RegisterScene("game", GameScene.Build);
+        Engine.AddLayer("Player", 9); // the project's layer settings: the player's own layer
         Engine.Load();
         Engine.Step();
     }
@@ -68,9 +69,14 @@ public static class Host
         EventTrigger trigger = go == null ? null : go.GetComponent<EventTrigger>();
         // An object with neither (an inventory entry): the first button inside it (its first stack).
         if (go != null && button == null && trigger == null) button = go.GetComponentInChildren<Button>();
-        if (button != null) button.onClick.Invoke();
-        else if (trigger != null) trigger.OnPointerClick(new PointerEventData(null));
-        else { Say("nothing to tap called " + name); return; }
+        if (button == null && trigger == null) { Say("nothing to tap called " + name); return; }
+        // As Unity's event system does, an exception in the click is logged and the game goes on.
+        try
+        {
+            if (button != null) button.onClick.Invoke();
+            else trigger.OnPointerClick(new PointerEventData(null));
+        }
+        catch (Exception e) { Debug.LogException(e); }
         Engine.Step();
     }
 

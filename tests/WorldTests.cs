@@ -103,6 +103,15 @@ public class WorldTests
         BotController next = Find("WolfSpawn").GetComponentInChildren<BotController>();
         Assert.NotNull(next);
         Assert.Equal(next.HealthMax, next.HealthCurrent);
+
+        // A corpse looted empty is gone and replaced too.
+        Go("WolfSpawn");
+        Assert.True(next.GetHit(next.HealthMax));
+        Go(next.transform.position);
+        Host.Do("tap ButtonLoot");
+        Host.Do("wait 2");
+        Assert.True(next == null);
+        Assert.NotNull(Find("WolfSpawn").GetComponentInChildren<BotController>());
     }
 
     [Fact]
@@ -177,16 +186,21 @@ public class WorldTests
         Assert.False(world.Find("BushNear").gameObject.activeSelf);
         Assert.True(world.Find("BushFar").gameObject.activeSelf);
 
-        // The boat's ButtonTrigger: its tap button stays while anyone is inside.
+        // The boat's ButtonTrigger: its tap button stays while any body on the player's layer is
+        // inside; a bot swimming in does not show it.
         Go("Boat");
         Assert.NotNull(Find("ButtonEnterBoat"));
         GameObject crate = Kit.At(new GameObject("Crate"), 50, 1, 2);
+        crate.layer = Player.gameObject.layer;
         crate.AddComponent<Rigidbody>();
         Kit.Box(crate, Vector3.one, false);
         Host.Do("wait 0.05");
         Go("50 1 20");
         Assert.NotNull(Find("ButtonEnterBoat"));
         crate.transform.position = new Vector3(50, 1, 30);
+        Host.Do("wait 0.1");
+        Assert.Null(Find("ButtonEnterBoat"));
+        Find("Piranha").transform.position = new Vector3(50, 1.5f, 0);
         Host.Do("wait 0.1");
         Assert.Null(Find("ButtonEnterBoat"));
 

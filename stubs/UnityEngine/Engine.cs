@@ -204,15 +204,25 @@ namespace UnityEngine
             o.dead = true;
         }
 
+        // OnDestroy reaches every behaviour of the hierarchy while it is still whole; then all of it is dead.
         static void Bury(GameObject g)
         {
-            foreach (Component c in g.comps.ToArray())
+            var all = new List<GameObject>();
+            Tree(g, all);
+            foreach (GameObject o in all)
+                foreach (Component c in o.comps.ToArray())
+                    if (c is Behaviour b && b.awoken) Send(b, "OnDestroy");
+            foreach (GameObject o in all)
             {
-                if (c is Behaviour b && b.awoken) Send(b, "OnDestroy");
-                c.dead = true;
+                foreach (Component c in o.comps) c.dead = true;
+                o.dead = true;
             }
-            foreach (Transform t in g.transform.children.ToArray()) Bury(t.go);
-            g.dead = true;
+        }
+
+        static void Tree(GameObject g, List<GameObject> all)
+        {
+            all.Add(g);
+            foreach (Transform t in g.transform.children.ToArray()) Tree(t.go, all);
         }
 
         static void Sweep()

@@ -1,4 +1,4 @@
-// Stand-in for the ad SDKs (loader, interval/interstitial/reward ads, no-money window): logs what it is asked, shows nothing.
+// Stand-in for the ad SDKs (loader, interval/interstitial/reward ads, no-money window): logs what it is asked (all but the interval hold), shows nothing.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -34,9 +34,9 @@ public class Ad_Manager
         Debug.Log("Ads: Ad_Manager.Show(" + placement + ")");
     }
 
+    // Called on every health change: logs nothing, so the output stays readable.
     public void HoldIntervalAdsForSeconds(float seconds)
     {
-        Debug.Log("Ads: Ad_Manager.HoldIntervalAdsForSeconds(" + seconds + ")");
     }
 }
 
