@@ -56,9 +56,9 @@ public partial class GameScene
     // The item and recipe assets, and the registry that holds them.
     void Items()
     {
-        hand = Kit.Item<WeaponItem>("Hand", itemsGrade.Map, ItemUsingType.Equip, 1);
-        axe = Kit.Item<WeaponItem>("Axe", itemsGrade.Normal, ItemUsingType.Equip, 1);
-        spear = Kit.Item<WeaponItem>("Spear", itemsGrade.Rare, ItemUsingType.Equip, 1);
+        hand = Kit.Item<WeaponItem>("Hand", itemsGrade.Map, ItemUsingType.Equip);
+        axe = Kit.Item<WeaponItem>("Axe", itemsGrade.Normal, ItemUsingType.Equip);
+        spear = Kit.Item<WeaponItem>("Spear", itemsGrade.Rare, ItemUsingType.Equip);
         berry = Kit.Item<FoodItem>("Berry", itemsGrade.Low, ItemUsingType.Eat);
         berry.fulnessAmount = 10; berry.waterAmount = 5; berry.healingAmount = 2;
         rawMeat = Kit.Item<FoodItem>("Raw Meat", itemsGrade.Low, ItemUsingType.Eat);
@@ -69,9 +69,9 @@ public partial class GameScene
         stone = Kit.Item<OtherItem>("Stone", itemsGrade.Low, ItemUsingType.NONE);
         rope = Kit.Item<OtherItem>("Rope", itemsGrade.Normal, ItemUsingType.NONE);
         crystal = Kit.Item<OtherItem>("Crystal", itemsGrade.Rare, ItemUsingType.Enchant);
-        wall = Kit.Item<OtherItem>("Wall", itemsGrade.Normal, ItemUsingType.Use, 5);
+        wall = Kit.Item<OtherItem>("Wall", itemsGrade.Normal, ItemUsingType.Use);
         wall.buildMode = buildMode.Normal;
-        boat = Kit.Item<OtherItem>("Boat", itemsGrade.Rare, ItemUsingType.Use, 1);
+        boat = Kit.Item<OtherItem>("Boat", itemsGrade.Rare, ItemUsingType.Use);
         boat.buildMode = buildMode.Normal;
         hat = Clothes("Hat", Slot.head, 0, 0.9f);
         hat.AddHealth = 10; hat.coldResistance = 0.2f;
@@ -105,7 +105,7 @@ public partial class GameScene
 
     static ClothesItem Clothes(string itemName, Slot slot, int bagSlots, float damageResistance)
     {
-        ClothesItem c = Kit.Item<ClothesItem>(itemName, itemsGrade.Normal, ItemUsingType.Equip, 1);
+        ClothesItem c = Kit.Item<ClothesItem>(itemName, itemsGrade.Normal, ItemUsingType.Equip);
         c.slot = slot;
         c.BagSlotAdd = bagSlots;
         c.damageResistance = damageResistance;

@@ -67,14 +67,13 @@ public static class Kit
     }
 
     // An item asset, as a ScriptableObject file in the project would hold it.
-    public static T Item<T>(string itemName, itemsGrade grade, ItemUsingType use, int countInStack = 10) where T : GeneralItem
+    public static T Item<T>(string itemName, itemsGrade grade, ItemUsingType use) where T : GeneralItem
     {
         T item = ScriptableObject.CreateInstance<T>();
         item.name = "";
         item.itemName = itemName;
         item.Grade = grade;
         item.usingType = use;
-        item.countInStack = countInStack;
         item.inventoryItemSprite = new Sprite { name = itemName };
         return item;
     }

@@ -138,6 +138,7 @@ public class GameSaver : MonoBehaviour {
 
         // This final read overrides the earlier InventoryMaxSize read, falling back to 9.
         InventoryBackpack.Instance.maxSize = PlayerPrefs.GetInt("InventoryMaxSize", 9);
+        InventoryBackpack.Instance.UpdateUI();
 
         gm.fog.LoadMask(GameController.Instance.LoadTextureFromFile("fogOfWar"));
 

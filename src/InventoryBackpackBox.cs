@@ -17,7 +17,7 @@ public class InventoryBackpackBox : InventoryPanel
 	}
 
 	/// <summary>
-	/// Brings the size and every item count in line with the backpack.
+	/// Brings the size, every item count and the count text in line with the backpack.
 	/// </summary>
 	public void GatherAllitem()
 	{
@@ -26,5 +26,6 @@ public class InventoryBackpackBox : InventoryPanel
 		foreach (InventoryItemParent p in backpack.itemsDictionary.Values) {
 			UpdateItemCount(p.type, p.count - GetItemCount(p.type));
 		}
+		UpdateUI();
 	}
 }

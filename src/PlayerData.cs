@@ -378,7 +378,7 @@ public class PlayerData : MonoBehaviour {
 			// itself off.
 			if (healthInfoTimer > 0.0f) {
 				healthInfoTimer -= Time.deltaTime;
-				if (healthInfoTimer < 0.0f) {
+				if (healthInfoTimer <= 0.0f) {
 					healthInfoTimer = LOW_HEALTH_INFO_TIME;
 					if (healthCurrent < 20f) {
 						LootJournal.Instance.AddText ("I should die soon");

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// On the camera: isUnder while the camera is below the water object.
+/// On the camera: isUnder while the camera is below the water object; under water the oxygen bar
+/// shows (PlayerData hides it once oxygen is full again).
 /// </summary>
 public class UnderwaterCamera : MonoBehaviour
 {
@@ -16,5 +17,7 @@ public class UnderwaterCamera : MonoBehaviour
     void Update()
     {
         isUnder = transform.position.y < water.position.y;
+        PlayerData pd = GameController.Instance.playerData;
+        if (isUnder && pd.useOxygen) pd.barOxygen.gameObject.SetActive(true);
     }
 }

@@ -104,7 +104,7 @@ public class CraftingTests
         Assert.Equal("Campfire is required", CraftText());
         Assert.False(gc.cooldown.isCooldown);
 
-        Give("Stone", 70);
+        Give("Stone", 7000);
         Assert.Equal(9, InventoryBackpack.Instance.currentSize);
         Host.Do("tap Axe");
         Assert.Equal("Inventory    is full", CraftText());

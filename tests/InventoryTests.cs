@@ -51,20 +51,21 @@ public class InventoryTests
         World.Play();
         GameController gc = GameController.Instance;
         InventoryBackpack bag = InventoryBackpack.Instance;
-        gc.LootTheItem(World.Id("Stone"), 1);
+        gc.LootTheItem(World.Id("Axe"), 1);
         bag.maxSize = 2;
         Loot("LootPile");
-        // Berries take the last slot, stones stack on their own, wood and the axe wait: the list
+        // Berries take the last slot, the axe stacks on its own, wood and stones wait: the list
         // closes up behind each entry taken and the skipped ones stay in place.
-        Assert.Equal(new[] { 3, 0, 3, 0 }, Counts(bag, "Berry", "Wood", "Stone", "Axe"));
+        Assert.Equal(new[] { 3, 0, 0, 2 }, Counts(bag, "Berry", "Wood", "Stone", "Axe"));
+        Assert.Equal(2, bag.currentSize);
         LootItem pile = GameObject.Find("LootPile").GetComponent<LootItem>();
-        Assert.Equal(new[] { World.Id("Wood"), World.Id("Axe") }, pile.loot.Select(l => l.item));
+        Assert.Equal(new[] { World.Id("Wood"), World.Id("Stone") }, pile.loot.Select(l => l.item));
         Assert.Equal("Inventory is full", World.Journal().Last());
         Assert.True(gc.btnLoot.activeSelf);
 
         bag.maxSize = 9;
         Loot("LootPile");
-        Assert.Equal(new[] { 3, 4, 3, 1 }, Counts(bag, "Berry", "Wood", "Stone", "Axe"));
+        Assert.Equal(new[] { 3, 4, 2, 2 }, Counts(bag, "Berry", "Wood", "Stone", "Axe"));
         Assert.Equal(15, gc.playerData.scores);
         Assert.Null(GameObject.Find("LootPile"));
     }
@@ -76,20 +77,20 @@ public class InventoryTests
         GameController gc = GameController.Instance;
         InventoryBackpack bag = InventoryBackpack.Instance;
         string meat = World.Id("Raw Meat"), axe = World.Id("Axe");
-        gc.LootTheItem(meat, 25);
+        gc.LootTheItem(meat, 2500);
         InventoryItemParent entry = bag.itemsDictionary[meat];
-        Assert.Equal(new[] { 10, 10, 5 }, entry.parts.Select(p => p.count));
-        Assert.Equal("5", entry.parts[2].countText.text);
+        Assert.Equal(new[] { 1000, 1000, 500 }, entry.parts.Select(p => p.count));
+        Assert.Equal("500", entry.parts[2].countText.text);
         Assert.Equal("3/9", bag.countText.text);
-        Assert.Equal(6 * 10 + 5, bag.FreeSpaceForItem(meat));
-        Assert.Equal(6, bag.FreeSpaceForItem(axe));
-        gc.LootTheItem(axe, 7);
+        Assert.Equal(6 * 1000 + 500, bag.FreeSpaceForItem(meat));
+        Assert.Equal(6000, bag.FreeSpaceForItem(axe));
+        gc.LootTheItem(axe, 6001);
         Assert.False(gc.canloot);
         Assert.False(bag.HaveItem(axe));
 
-        gc.ConsumeItem(meat, 16);
-        Assert.Equal(new[] { 9 }, entry.parts.Select(p => p.count));
-        gc.ConsumeItem(meat, 9);
+        gc.ConsumeItem(meat, 1600);
+        Assert.Equal(new[] { 900 }, entry.parts.Select(p => p.count));
+        gc.ConsumeItem(meat, 900);
         Assert.False(bag.HaveItem(meat));
         Assert.Equal("0/9", bag.countText.text);
     }
@@ -104,7 +105,8 @@ public class InventoryTests
         Assert.True(gc.boxPanel.activeSelf);
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(new[] { 2, 12, 1 }, Counts(box, "Rope", "Raw Meat", "Crystal"));
-        Assert.Equal("4/6", box.countText.text);
+        Assert.Equal("3/6", box.countText.text);
+        Assert.Equal("0/9", InventoryBackpackBox.Instance.countText.text);
         Host.Do("tap RopeBoxItem(Clone)");
         Assert.Equal(2, InventoryBackpack.Instance.GetItemCount(World.Id("Rope")));
         Assert.Equal(2, InventoryBackpackBox.Instance.GetItemCount(World.Id("Rope")));
@@ -119,7 +121,6 @@ public class InventoryTests
         Host.Do("goto 0 1 0");
         Loot("Chest");
         Assert.Equal(new[] { 0, 12, 1 }, Counts(box, "Rope", "Raw Meat", "Crystal"));
-        Host.Do("tap Raw MeatBoxItem(Clone)");
         Host.Do("tap Raw MeatBoxItem(Clone)");
         Host.Do("tap CrystalBoxItem(Clone)");
         Host.Do("tap ButtonCloseBox");
@@ -181,12 +182,12 @@ public class InventoryTests
         Host.Do("tap BerryHotItem(Clone)");
         Assert.True(gc.playerData.fulnessCurrent > 55);
         Assert.Equal(new[] { 2, 2 }, new[] { InventoryHotPanel.Instance.GetItemCount(berry), InventoryBackpack.Instance.GetItemCount(berry) });
-        gc.LootTheItem(berry, 10);
-        Assert.Equal(12, InventoryHotPanel.Instance.GetItemCount(berry));
+        gc.LootTheItem(berry, 1000);
+        Assert.Equal(1002, InventoryHotPanel.Instance.GetItemCount(berry));
         gc.saver.SaveAll();
 
         World.Restart();
-        Assert.Equal(12, InventoryHotPanel.Instance.GetItemCount(berry));
+        Assert.Equal(1002, InventoryHotPanel.Instance.GetItemCount(berry));
         // Taken off from the first of its two stacks, the whole item leaves the panel.
         Host.Do("tap ButtonInventory");
         Host.Do("tap BerryBackpackItem(Clone)");

@@ -53,7 +53,7 @@ public class ShopTests
         Host.Do("tap ButtonCloseNoMoney");
 
         GameController.Instance.GimmeMoney(100);
-        GameController.Instance.LootTheItem(World.Id("Stone"), 90);
+        GameController.Instance.LootTheItem(World.Id("Stone"), 9000);
         Assert.Equal(InventoryBackpack.Instance.maxSize, InventoryBackpack.Instance.currentSize);
         Host.Do("tap ShopEntry(Clone)");
         Assert.False(InventoryBackpack.Instance.HaveItem(World.Id("Berry")));

@@ -41,6 +41,7 @@ public class SurvivalTests
         Host.Do("goto -20 -3 -20");
         Host.Do("wait 10");
         Assert.InRange(pd.oxygenCurrent, 69f, 71f);
+        Assert.True(pd.barOxygen.gameObject.activeSelf);
         Host.Do("wait 30");
         Assert.Equal(0, pd.oxygenCurrent);
         Assert.InRange(pd.healthCurrent, 75f, 95f);
@@ -57,6 +58,9 @@ public class SurvivalTests
         Assert.True(gc.playerController.fps.isTired);
         Assert.Contains("I am hungry", World.Journal());
         Assert.Contains("I am exhausted", World.Journal());
+        pd.ChangeHealth(15 - pd.healthCurrent);
+        Host.Do("wait 0.2");
+        Assert.Contains("I should die soon", World.Journal());
     }
 
     [Fact]

@@ -136,6 +136,7 @@ public class WearTests
         Assert.Equal(0.75f, gc.Head.DurabilityBar.fillAmount);
         Assert.Equal(110f, pd.healthMax);
         Assert.Equal(12, InventoryBackpack.Instance.maxSize);
+        Assert.Equal(InventoryBackpack.Instance.currentSize + "/12", InventoryBackpack.Instance.countText.text);
         Assert.Equal(1, Count("Hat"));
         Assert.Equal(0, Count("Backpack"));
     }

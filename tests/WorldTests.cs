@@ -105,7 +105,7 @@ public class WorldTests
         Assert.Equal(next.HealthMax, next.HealthCurrent);
 
         // A corpse looted empty is gone and replaced too.
-        Go("WolfSpawn");
+        Go("0 1 20");
         Assert.True(next.GetHit(next.HealthMax));
         Go(next.transform.position);
         Host.Do("tap ButtonLoot");
