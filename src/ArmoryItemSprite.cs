@@ -47,7 +47,7 @@ public class ArmoryItemSprite : MonoBehaviour
 			GeneralItem item = ItemsSetup.Instance.GetStats(Type);
 			ClothesItem it = item as ClothesItem;
 			// The bag slot can never be removed from here.
-			if (it.slot == Slot.bag) {
+			if (it != null && it.slot == Slot.bag) {
 				print("рюкзак снять нельзя");
 				return;
 			}

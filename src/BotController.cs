@@ -147,9 +147,8 @@ public class BotController : MonoBehaviour
             {
                 if (HealthCurrent > 0f)
                 {
-                    // Counts up only after OnTriggerExit of a "botBorder" set it to exactly 0? No:
-                    // a zero value stays zero, so this timer advances only once something makes it
-                    // positive; past 3 seconds the bot is removed.
+                    // Counts up once OnTriggerExit of a "botBorder" has started it; a zero value
+                    // stays zero. Past 3 seconds out of the border the bot is removed.
                     uwtmr = uwtmr > 0 ? uwtmr + Time.deltaTime : 0;
                     if (uwtmr > 3)
                     {
@@ -738,8 +737,8 @@ public class BotController : MonoBehaviour
         {
             if (col.tag == "botBorder" && Type != BotType.Fish)
             {
-                // Leaving the border trigger resets the out-of-border timer.
-                uwtmr = 0;
+                // Leaving the border trigger starts the out-of-border timer.
+                uwtmr = Time.deltaTime;
             }
         }
     }

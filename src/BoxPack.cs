@@ -56,9 +56,9 @@ public class BoxPack : InventoryPanel
 				//if not add we just set this number
 				if (!isSucessful) {
 					isSucessful = true;
-					// When there is no room for new stacks, the overflow is held back and only
-					// what fits is added.
-					movedItems = count - is_add;
+					// When there is no room for all new stacks, the overflow is held back and only
+					// what fits in the existing stacks and the free slots is added.
+					movedItems = count - is_add + tempCurrentSize * itemP.itemStats.countInStack;
 				}
 			}
 			if (isSucessful) {

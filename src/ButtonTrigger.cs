@@ -88,7 +88,7 @@ public class ButtonTrigger : MonoBehaviour
 			onTapAction = (data) => {
 				tapEvent.Invoke();
 			};
-			exitTriggerEvent.Invoke();
+			enterTriggerEvent.Invoke();
 			button.gameObject.SetActive(true);
 			// The listener goes on the first entry of the trigger list, so the button needs at
 			// least one entry.

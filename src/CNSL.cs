@@ -989,9 +989,9 @@ public class CNSL : MonoBehaviour
 				// Each of the first two trace lines is split on '/' and ')', and the
 				// second-to-last piece is kept when there are more than three. "Foo:Bar () (at
 				// Assets/Scripts/Foo.cs:42)" ends in "Foo.cs:42" and an empty piece, so
-				// "Foo.cs:42" is kept. A trace with no newline makes stacks[1] throw.
+				// "Foo.cs:42" is kept. A trace of one line gives only that line.
 				string[] stacks = stackTrace.Split('\n');
-				for (int i = 0; i < 2; i++)
+				for (int i = 0; i < Mathf.Min(2, stacks.Length); i++)
 				{
 					string stack = stacks[i];
 					string[] splitStack = stack.Split('/', ')');
@@ -1231,20 +1231,21 @@ public class CNSL : MonoBehaviour
 		}
 
 		/// <summary>
-		/// Runs only when saveLogs is set. It writes the full count, then text, type and rows from
-		/// index Min(100, count - 1) down to 0. With 30 lines it writes 29 to 0, with 250 it writes
-		/// 100 to 0, and with none it writes only the count.
+		/// Runs only when saveLogs is set. It writes the newest lines, at most 101, as entries 0 up
+		/// to their count, and that count. With 30 lines it writes all 30, with 250 the last 101, and
+		/// with none it writes only the count.
 		/// </summary>
 		public void SaveLogs()
 		{
 			if (saveLogs)
 			{
-				PlayerPrefs.SetInt("Console_logCount", textList.Count);
-				for (int i = Mathf.Min(LOG_SAVE_MAX, textList.Count - 1); i >= 0; i--)
+				int saved = Mathf.Min(LOG_SAVE_MAX + 1, textList.Count), first = textList.Count - saved;
+				PlayerPrefs.SetInt("Console_logCount", saved);
+				for (int i = saved - 1; i >= 0; i--)
 				{
-					PlayerPrefs.SetString("Console_log" + i, textList[i].text);
-					PlayerPrefs.SetInt("Console_type" + i, (int)textList[i].type);
-					PlayerPrefs.SetInt("Console_rows" + i, textList[i].rows);
+					PlayerPrefs.SetString("Console_log" + i, textList[first + i].text);
+					PlayerPrefs.SetInt("Console_type" + i, (int)textList[first + i].type);
+					PlayerPrefs.SetInt("Console_rows" + i, textList[first + i].rows);
 				}
 			}
 		}

@@ -370,7 +370,7 @@ public class Creator : MonoBehaviour
             }
         }
         // Leaving a slot parks obj at the origin and shows the preview again. Normal mode is
-        // always allowed to build afterwards.
+        // allowed to build afterwards, except for a boat that has just left the water.
         if (buildMode != buildMode.None)
         {
             if (other.gameObject.GetComponent<CreatorMeshPlace>())
@@ -381,7 +381,7 @@ public class Creator : MonoBehaviour
                 GetComponent<MeshRenderer>().enabled = true;
             }
             isSlotBuild = false;
-            if (buildMode == buildMode.Normal)
+            if (buildMode == buildMode.Normal && !(IsBoat(objtype) && other.gameObject.layer == LayerMask.NameToLayer("Water")))
             {
                 canbuild = true;
             }
@@ -399,8 +399,8 @@ public class Creator : MonoBehaviour
 
             return;
         }
-        // Refuses placement when another layer-8 "Tree" stands within 0.1 units. The scan stops as
-        // soon as it reaches obj itself.
+        // Refuses placement when another layer-8 "Tree" stands within 0.1 units. obj itself is
+        // skipped.
         GameObject[] Forest = GameObject.FindGameObjectsWithTag("Tree");
         for (int i = 0; i < Forest.Length; i++)
         {
@@ -408,7 +408,7 @@ public class Creator : MonoBehaviour
             {
                 if (Forest[i] == obj)
                 {
-                    break;
+                    continue;
                 }
                 if (Vector3.Distance(transform.position - offsetPosition, Forest[i].transform.position) < .1f)
                 {
@@ -458,7 +458,7 @@ public class Creator : MonoBehaviour
 
         }
 
-        // placeMesh is never cleared here, so a later session can still parent to this slot.
+        // placeMesh is set only by a slot found in this session; CloseCreator clears it.
         if (placeMesh != null)
         {
             obj.transform.SetParent(placeMesh.transform);
@@ -495,6 +495,7 @@ public class Creator : MonoBehaviour
         objtype = string.Empty;
         rend.mesh = null;
         buildTag = "-1";
+        placeMesh = null;
         FindAllFloor();
         canbuild = false;
         Destroy(gameObject.GetComponent<BoxCollider>());

@@ -288,7 +288,7 @@ public class GameController : MonoBehaviour
     public void ProcessLoot(Collider other, bool isEnter)
     {
         bool f = true;
-        btnLoot.SetActive(isEnter ? f : false);
+        btnLoot.SetActive(isEnter ? f : lootsInRange.Any(l => l != null && l != other));
 
         bool add = isEnter ? true : false;
 
@@ -704,6 +704,7 @@ public class GameController : MonoBehaviour
     }
     public void SetPause(bool on) //+
     {
+        bool wasPaused = this.playerData.gameState == GameState.Pause;
         if (on)
         {
             Time.timeScale = 0;
@@ -711,9 +712,9 @@ public class GameController : MonoBehaviour
             HideJOY();
             soundMenu.Play();
             soundMain.Pause();
-            // Pausing scales step volume by 0.1 and unpausing by 10. Calls must alternate: two
-            // pauses in a row leave it at 1% until two unpauses follow.
-            soundStep.volume *= 0.1f;
+            // Pausing scales step volume by 0.1 and unpausing by 10; a call that finds the game
+            // already in that state leaves it.
+            if (!wasPaused) { soundStep.volume *= 0.1f; }
         }
         else
         {
@@ -722,7 +723,7 @@ public class GameController : MonoBehaviour
             ShowJOY();
             soundMenu.Pause();
             soundMain.Play();
-            soundStep.volume *= 10f;
+            if (wasPaused) { soundStep.volume *= 10f; }
         }
     }
 

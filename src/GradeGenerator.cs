@@ -163,9 +163,9 @@ public class GradeGenerator : MonoBehaviour
         loot.itemObj = ItemsSetup.Instance.GetStats(loot.item);
         loot.name = loot.item.ToString();
         
-        // The integer upper bound is exclusive: min 1, max 2 always gives 1, and 2 to 8 gives 2 to
-        // 7.
-        loot.maxCount = Random.Range(min, max);
+        // The integer upper bound is exclusive, so max + 1 lets max itself come up: 1 to 2 gives
+        // 1 or 2.
+        loot.maxCount = Random.Range(min, max + 1);
         loot.minCount = loot.maxCount;
         return loot;
     }

@@ -59,6 +59,7 @@ public class IntroAndSkip : MonoBehaviour
 				playIntro.FinishCamera();
 				gameController.SwitchIntro(true);
 				gameController.OpenTutor();
+				currentPage++;
 			} else {
 				objectsToSkip[currentPage].SetActive(false);
 				objectsToSkip[currentPage+1].SetActive(true);

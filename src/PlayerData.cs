@@ -419,8 +419,7 @@ public class PlayerData : MonoBehaviour {
 	}
 
 	public void UpdateMaxEnergy() {
-		// Clamped to energyMax rather than maxEnergyMax.
-		maxEnergyCurrent = Mathf.Clamp(maxEnergyCurrent, 0f, energyMax);
+		maxEnergyCurrent = Mathf.Clamp(maxEnergyCurrent, 0f, maxEnergyMax);
 		barMaxEnergy.SetCurrent((int)maxEnergyCurrent);
 
 		if (maxEnergyCurrent < 1f) {
@@ -712,6 +711,10 @@ public class PlayerData : MonoBehaviour {
         // method.
         barMaxEnergy.SetMax((int)maxEnergyMax);
         barFulness.SetMax((int)fulnessMax);
+		if (barWarm) {
+			barWarm.SetMax((int)warm2Max);
+			barCold.SetMax((int)warm2Max);
+		}
 
 		inventoryStats.UpdateStats();
 	}

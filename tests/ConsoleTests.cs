@@ -120,5 +120,14 @@ public class ConsoleTests
         Assert.Null(Shown("kept line"));
         Host.Do("tap Change mode");
         Assert.Equal(Alpha(Color.red), Shown("kept line").color);
+
+        // Past 101 lines, the newest 101 are kept.
+        for (int i = 0; i < 120; i++) Debug.Log("line " + i);
+        Host.Do("tap Change mode");
+        World.Restart();
+        Assert.Equal(101, PlayerPrefs.GetInt("Console_logCount"));
+        Open();
+        Host.Do("tap Change mode");
+        Assert.NotNull(Shown("line 119"));
     }
 }

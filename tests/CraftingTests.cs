@@ -172,6 +172,36 @@ public class CraftingTests
     }
 
     [Fact]
+    public void AWallBuiltIntoAFloorSlotFillsItAndTheNextFreeBuildStandsApart()
+    {
+        World.Play();
+        Creator creator = GameController.Instance.creator;
+        OtherItem wall = (OtherItem)ItemsSetup.Instance.GetStatsByName("Wall");
+        wall.prefab.GetComponent<ReferenceOnMeshFilter>().buildTag = "Floor";
+        GameObject slotGo = Kit.At(new GameObject("FloorSlot"), 0, 1, -7);
+        slotGo.AddComponent<MeshRenderer>();
+        Kit.Box(slotGo, Vector3.one);
+        CreatorMeshPlace slot = slotGo.AddComponent<CreatorMeshPlace>();
+        slot.meshes = new Mesh[0];
+        slot.possibleTag = new[] { "Floor" };
+        slot.isSlot = slot.isEmpty = true;
+        Give("Wall", 2);
+        Host.Do("goto 0 1 -10");
+        wall.buildMode = buildMode.OnlyFloorCraft;
+        Use("Wall");
+        Host.Do("tap ButtonPlace");
+        Assert.Same(slot.transform, creator.obj.transform.parent);
+        Assert.False(slot.isEmpty);
+
+        wall.buildMode = buildMode.Normal;
+        Host.Do("goto 0 1 10");
+        Use("Wall");
+        Host.Do("tap ButtonPlace");
+        Assert.Equal(0, Count("Wall"));
+        Assert.Null(creator.obj.transform.parent);
+    }
+
+    [Fact]
     public void CancelRemovesThePreviewAndABoatIsPlacedOnlyOnWater()
     {
         World.Play();
@@ -194,6 +224,14 @@ public class CraftingTests
         Host.Do("goto 44 1 -24");
         Host.Do("wait 0.1");
         Assert.Equal(creator.On, creator.GetComponent<MeshRenderer>().material);
+        // Taken over the shore and off the water again, it may not be placed on land.
+        Host.Do("goto 44 1 -26");
+        Host.Do("wait 0.1");
+        Host.Do("goto 44 1 -30");
+        Host.Do("wait 0.1");
+        Assert.False(creator.canbuild);
+        Host.Do("goto 44 1 -24");
+        Host.Do("wait 0.1");
         Host.Do("tap ButtonPlace");
         Assert.Equal(0, Count("Boat"));
         Near(new Vector3(44, 0, -21), creator.obj.transform.position);

@@ -101,6 +101,13 @@ public class InventoryTests
         World.Play();
         GameController gc = GameController.Instance;
         BoxPack box = BoxPack.Instance;
+        // Moved beside the pile, the chest keeps the loot button when the player leaves the pile.
+        GameObject.Find("Chest").transform.position = new Vector3(20, 0.5f, 1.8f);
+        Host.Do("goto 20 1 0.9");
+        Host.Do("wait 0.05");
+        Host.Do("goto 20 1 2.2");
+        Host.Do("wait 0.05");
+        Assert.True(gc.btnLoot.activeSelf);
         Loot("Chest");
         Assert.True(gc.boxPanel.activeSelf);
         Assert.Equal(0, Time.timeScale);

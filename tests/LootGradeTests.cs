@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -14,6 +15,7 @@ public class LootGradeTests
         World.Fresh();
         Engine.RegisterScene("game", GameScene.Build);
         Engine.Load("game");
+        var seen = new HashSet<(bool, int)>();
         for (int run = 0; run < 200; run++)
         {
             var loot = GradeGenerator.Instance.GenerateLoot(grade);
@@ -24,9 +26,14 @@ public class LootGradeTests
             foreach (Loot l in loot)
             {
                 Assert.Equal(l.minCount, l.maxCount);
-                Assert.InRange(l.minCount, 1, l.itemObj.Grade == itemsGrade.Low ? 7 : 1);
+                bool low = l.itemObj.Grade == itemsGrade.Low;
+                Assert.InRange(l.minCount, low ? 2 : 1, low ? 8 : 2);
+                seen.Add((low, l.minCount));
                 Assert.Same(ItemsSetup.Instance.GetStats(l.item), l.itemObj);
             }
         }
+        // Each slot's configured maximum comes up too.
+        Assert.Contains((true, 8), seen);
+        Assert.Contains((false, 2), seen);
     }
 }

@@ -131,10 +131,13 @@ public class WorldTests
     }
 
     [Fact]
-    public void WeakBotTurnsToFleeOnceHurt()
+    public void WeakBotTurnsToFleeOnceHurtAndIsGoneSoonAfterLeavingItsBorder()
     {
         World.Play();
         BotController deer = Find("Deer").GetComponent<BotController>();
+        GameObject border = Kit.At(new GameObject("DeerBorder"), 30, 1, 40);
+        border.tag = "botBorder";
+        Kit.Box(border, new Vector3(12, 4, 12));
         Go(deer.transform.position + new Vector3(0, 1, -6));
         Host.Do("wait 0.5");
         Assert.Equal(BotAggressiveness.Weak, deer.BehaviourType);
@@ -144,6 +147,13 @@ public class WorldTests
         Vector3 away = deer.transform.position - Player.position;
         away.y = 0;
         Assert.True(Vector3.Distance(deer.transform.forward, away.normalized) < 0.05f);
+
+        // Out of its border for three seconds, it is gone.
+        deer.transform.position = new Vector3(30, 0, 60);
+        Host.Do("wait 2.5");
+        Assert.True(deer != null);
+        Host.Do("wait 1");
+        Assert.True(deer == null);
     }
 
     [Fact]
@@ -188,8 +198,13 @@ public class WorldTests
 
         // The boat's ButtonTrigger: its tap button stays while any body on the player's layer is
         // inside; a bot swimming in does not show it.
+        ButtonTrigger zone = Find("BoatZone").GetComponent<ButtonTrigger>();
+        int entered = 0, left = 0;
+        zone.enterTriggerEvent.AddListener(() => entered++);
+        zone.exitTriggerEvent.AddListener(() => left++);
         Go("Boat");
         Assert.NotNull(Find("ButtonEnterBoat"));
+        Assert.Equal((1, 0), (entered, left));
         GameObject crate = Kit.At(new GameObject("Crate"), 50, 1, 2);
         crate.layer = Player.gameObject.layer;
         crate.AddComponent<Rigidbody>();
@@ -200,6 +215,7 @@ public class WorldTests
         crate.transform.position = new Vector3(50, 1, 30);
         Host.Do("wait 0.1");
         Assert.Null(Find("ButtonEnterBoat"));
+        Assert.Equal((1, 1), (entered, left));
         Find("Piranha").transform.position = new Vector3(50, 1.5f, 0);
         Host.Do("wait 0.1");
         Assert.Null(Find("ButtonEnterBoat"));
