@@ -34,15 +34,15 @@ public class BotController : MonoBehaviour
     private BotHealthBar botHealthBar;
     private float runSpeed;
     private float turnSpeed;
-    private Transform pltr;
+    private Transform playerTransform;
     private float attackTimer;
     public float wtmr;
-    private float tmr;
-    private float uwtmr;
+    private float wanderTimer;
+    private float outOfBorderTimer;
     public float lastSeenPlayer;
     public bool isElite;
     public bool canMoveInWater;
-    private Quaternion tq;
+    private Quaternion heading;
 
 
     private AudioSource sound;
@@ -64,8 +64,8 @@ public class BotController : MonoBehaviour
         this.GetComponent<LootItem>().enabled = false;
         HealthCurrent = HealthMax;
         // Read again in Start in case the player transform was not yet assigned when Awake ran.
-        pltr = GameController.Instance.pltr;
-        tq = transform.rotation;
+        playerTransform = GameController.Instance.pltr;
+        heading = transform.rotation;
         sound = GetComponent<AudioSource>();
 
         // All three sources must be set for the death sound; attack and hit sounds still play
@@ -95,7 +95,7 @@ public class BotController : MonoBehaviour
 
     private void Start()
     {
-        pltr = GameController.Instance.pltr;
+        playerTransform = GameController.Instance.pltr;
     }
 
     private void OnEnable()
@@ -112,9 +112,9 @@ public class BotController : MonoBehaviour
     /// parameter. Walk and Run also draw a new constant turn rate in degrees per second, which
     /// gives the wandering arc.
     /// </summary>
-    private void ChangeState(BotState a)
+    private void ChangeState(BotState newState)
     {
-        State = a;
+        State = newState;
         if (State == BotState.Idle)
         {
             PlayAnimation("idle");
@@ -149,8 +149,8 @@ public class BotController : MonoBehaviour
                 {
                     // Counts up once OnTriggerExit of a "botBorder" has started it; a zero value
                     // stays zero. Past 3 seconds out of the border the bot is removed.
-                    uwtmr = uwtmr > 0 ? uwtmr + Time.deltaTime : 0;
-                    if (uwtmr > 3)
+                    outOfBorderTimer = outOfBorderTimer > 0 ? outOfBorderTimer + Time.deltaTime : 0;
+                    if (outOfBorderTimer > 3)
                     {
                         if (BotSpawnPoint.allBots != null && BotSpawnPoint.allBots.Contains(gameObject))
                         {
@@ -218,14 +218,14 @@ public class BotController : MonoBehaviour
                     wtmr = wtmr > 0 ? wtmr - Time.deltaTime : 0;
                     if (wtmr == 0)
                     {
-                        tmr += Time.deltaTime;
+                        wanderTimer += Time.deltaTime;
                         // Every 2 seconds one of ten outcomes is drawn: 1 walks (or idles for the
                         // default type), 2 runs, 3 walks, the other seven keep the current state.
-                        if (tmr > 2)
+                        if (wanderTimer > 2)
                         {
-                            tmr = 0;
-                            int g = Random.Range(0, 10);
-                            if (g == 1)
+                            wanderTimer = 0;
+                            int roll = Random.Range(0, 10);
+                            if (roll == 1)
                             {
                                 if (Type != default(BotType))
                                 {
@@ -236,11 +236,11 @@ public class BotController : MonoBehaviour
                                     ChangeState(BotState.Idle);
                                 }
                             }
-                            else if (g == 2)
+                            else if (roll == 2)
                             {
                                 ChangeState(BotState.Run);
                             }
-                            else if (g == 3)
+                            else if (roll == 3)
                             {
                                 ChangeState(BotState.Walk);
                             }
@@ -261,8 +261,8 @@ public class BotController : MonoBehaviour
                                     // Fish only turn toward the player when more than 5 units away
                                     // horizontally, measured as |dx| + |dz|, so they don't spin
                                     // once close.
-                                    if (Mathf.Abs(transform.position.x - pltr.position.x) +
-                                        Mathf.Abs(transform.position.z - pltr.position.z) > 5f)
+                                    if (Mathf.Abs(transform.position.x - playerTransform.position.x) +
+                                        Mathf.Abs(transform.position.z - playerTransform.position.z) > 5f)
                                     {
                                         transform.rotation = Quaternion.LookRotation(
                                             GameController.Instance.pltr.position - transform.position,
@@ -273,9 +273,9 @@ public class BotController : MonoBehaviour
                                     // Depth is matched by a small vertical force when more than 1
                                     // unit apart; the force is scaled by deltaTime, so it acts as
                                     // a gentle nudge.
-                                    if (Mathf.Abs(transform.position.y - pltr.position.y) > 1f)
+                                    if (Mathf.Abs(transform.position.y - playerTransform.position.y) > 1f)
                                     {
-                                        if (transform.position.y > pltr.position.y)
+                                        if (transform.position.y > playerTransform.position.y)
                                         {
                                             rb.AddForce(new Vector3(0f,
                                                 -5f * Time.deltaTime,
@@ -303,10 +303,10 @@ public class BotController : MonoBehaviour
                                 }
 
                                 // Keeps only the yaw so the bot never pitches when the player
-                                // stands higher or lower; tq holds this heading for later turns.
-                                tq = transform.rotation;
+                                // stands higher or lower; heading keeps it for later turns.
+                                heading = transform.rotation;
                                 transform.rotation = Quaternion.Euler(new Vector3(0f,
-                                    tq.eulerAngles.y, 0f));
+                                    heading.eulerAngles.y, 0f));
 
                                 attackTimer = attackTimer > 0 ? attackTimer - Time.deltaTime : 0;
                                 if (attackTimer == 0)
@@ -325,9 +325,9 @@ public class BotController : MonoBehaviour
                                         {
                                             wtmr = 2.0f;
                                             turnSpeed = 1f;
-                                            tq = transform.rotation;
+                                            heading = transform.rotation;
                                             transform.rotation = Quaternion.Euler(new Vector3(0f,
-                                                tq.eulerAngles.y, 0f));
+                                                heading.eulerAngles.y, 0f));
                                             ChangeState(BotState.Walk);
                                         }
                                         else
@@ -358,13 +358,13 @@ public class BotController : MonoBehaviour
                                         if (canShoot) // стрелок
                                         {
                                             transform.rotation =
-                                                Quaternion.Euler(new Vector3(0f, tq.eulerAngles.y, 0f));
+                                                Quaternion.Euler(new Vector3(0f, heading.eulerAngles.y, 0f));
                                             transform.rotation = Quaternion.LookRotation(
                                                 GameController.Instance.pltr.position - transform.position,
                                                 Vector3.up);
-                                            tq = transform.rotation;
+                                            heading = transform.rotation;
                                             transform.rotation =
-                                                Quaternion.Euler(new Vector3(0f, tq.eulerAngles.y, 0f));
+                                                Quaternion.Euler(new Vector3(0f, heading.eulerAngles.y, 0f));
                                             StartCoroutine(ParticleShoot());
                                             // ChanceToAttack is a percentage compared against
                                             // 0–99, so the default 100 always hits and 0 never
@@ -413,13 +413,13 @@ public class BotController : MonoBehaviour
                                 // Faces the player, then turns 180° about yaw so the bot runs
                                 // directly away.
                                 transform.rotation = Quaternion.Euler(new Vector3(0f,
-                                    tq.eulerAngles.y, 0f));
+                                    heading.eulerAngles.y, 0f));
                                 transform.rotation = Quaternion.LookRotation(
                                     GameController.Instance.pltr.position - transform.position,
                                     Vector3.up);
-                                tq = transform.rotation;
+                                heading = transform.rotation;
                                 transform.rotation = Quaternion.Euler(new Vector3(0f,
-                                    tq.eulerAngles.y + 180f, 0f));
+                                    heading.eulerAngles.y + 180f, 0f));
                                 runSpeed = MoveSpeed;
                             }
                             else
@@ -452,8 +452,8 @@ public class BotController : MonoBehaviour
                 else
                 {
                     // Saves the heading at the moment of death; DelayedDestroy writes it back into
-                    // tq every frame.
-                    rotationOnDeath = tq;
+                    // heading every frame.
+                    rotationOnDeath = heading;
                     Death();
                 }
             }
@@ -565,10 +565,10 @@ public class BotController : MonoBehaviour
 
         // Empty holder 1 unit above the bot carries the death marker; it is destroyed with the
         // bot.
-        var tr = new GameObject();
-        tr.transform.SetParent(transform);
-        tr.transform.localPosition = new Vector3(0f, 1f, 0f);
-        var arr = Instantiate(GameController.Instance.deathArrowPrefab, tr.transform);
+        var holder = new GameObject();
+        holder.transform.SetParent(transform);
+        holder.transform.localPosition = new Vector3(0f, 1f, 0f);
+        Instantiate(GameController.Instance.deathArrowPrefab, holder.transform);
         GetComponent<Rigidbody>().useGravity = true;
         State = BotState.Death;
         if (hasSound)
@@ -663,7 +663,7 @@ public class BotController : MonoBehaviour
     private void DelayedDestroy()
     {
         rb.Sleep();
-        tq = rotationOnDeath;
+        heading = rotationOnDeath;
         deadTimer -= Time.deltaTime;
         // A corpse more than 100 units from the player skips the remaining wait of up to 60
         // seconds and disappears at once.
@@ -716,17 +716,17 @@ public class BotController : MonoBehaviour
             {
                 wtmr = 5f;
                 turnSpeed = 0;
-                tq = transform.rotation;
+                heading = transform.rotation;
                 transform.rotation = Quaternion.Euler(new Vector3(0f,
-                    tq.eulerAngles.y + 180f, 0f));
+                    heading.eulerAngles.y + 180f, 0f));
             }
             else if (WithAnimation == false && Type != default(BotType))
             {
                 wtmr = 10f;
                 turnSpeed = 0;
-                tq = transform.rotation;
+                heading = transform.rotation;
                 transform.rotation = Quaternion.Euler(new Vector3(0f,
-                    tq.eulerAngles.y + 180f + Random.Range(-50, 50), 0f));
+                    heading.eulerAngles.y + 180f + Random.Range(-50, 50), 0f));
             }
         }
     }
@@ -738,7 +738,7 @@ public class BotController : MonoBehaviour
             if (col.tag == "botBorder" && Type != BotType.Fish)
             {
                 // Leaving the border trigger starts the out-of-border timer.
-                uwtmr = Time.deltaTime;
+                outOfBorderTimer = Time.deltaTime;
             }
         }
     }
@@ -751,9 +751,9 @@ public class BotController : MonoBehaviour
         {
             wtmr = 3f;
             turnSpeed = 0;
-            tq = transform.rotation;
+            heading = transform.rotation;
             transform.rotation = Quaternion.Euler(new Vector3(0f,
-                tq.eulerAngles.y + 180f + Random.Range(-50, 50), 0f));
+                heading.eulerAngles.y + 180f + Random.Range(-50, 50), 0f));
         }
     }
 

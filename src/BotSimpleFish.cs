@@ -14,7 +14,7 @@ public class BotSimpleFish : MonoBehaviour
     float distanceFromStartPoint;
     bool isFar;
     const int STEPS_DELAY = 5;
-    int k;
+    int frameCounter;
 
     /// <summary>
     /// Inspector values for speed and radius are overwritten here, so they always end at 1 and 8.
@@ -30,11 +30,11 @@ public class BotSimpleFish : MonoBehaviour
 
     void Update()
     {
-        k++;
+        frameCounter++;
         // Distance is checked once every 6 frames to save work.
-        if (k > STEPS_DELAY)
+        if (frameCounter > STEPS_DELAY)
         {
-            k = 0;
+            frameCounter = 0;
             distanceFromStartPoint = (transform.position - startPoint).magnitude;
             if (distanceFromStartPoint < maxDistanceFromStartPoint)
             {

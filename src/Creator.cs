@@ -23,9 +23,9 @@ public class Creator : MonoBehaviour
     public Transform target;
     public Material On;
     public Material Of;
-    float tk;
-    MeshFilter rend;
-    MeshRenderer RendMesh;
+    float snapStep;
+    MeshFilter meshFilter;
+    MeshRenderer meshRenderer;
     Slider hSlide;
     Slider vSlide;
 
@@ -49,7 +49,6 @@ public class Creator : MonoBehaviour
     public LayerMask lms;
     GameController gc;
     public GeneralItem boat;
-    int tmpk;
     void Awake()
     {
         gc = GameController.Instance;
@@ -59,9 +58,9 @@ public class Creator : MonoBehaviour
         verticalSlider.SetActive(false);
         // Snap step is twice the grid size; with fbGridSize 0.5 the preview snaps to multiples of
         // 1.
-        tk = fbGridSize * 2;
-        rend = GetComponent<MeshFilter>();
-        RendMesh = GetComponent<MeshRenderer>();
+        snapStep = fbGridSize * 2;
+        meshFilter = GetComponent<MeshFilter>();
+        meshRenderer = GetComponent<MeshRenderer>();
         hSlide = horizontalSlider.GetComponent<Slider>();
         vSlide = verticalSlider.GetComponent<Slider>();
 
@@ -82,13 +81,13 @@ public class Creator : MonoBehaviour
     /// </summary>
     private void UpdateObj(string it, Transform tr, int k = 2)
     {
-        tk = fbGridSize * k;
+        snapStep = fbGridSize * k;
         // The horizontal slider turns the preview in 45-degree steps; slider value 2 adds 90
         // degrees to offsetRotation.y.
         tr.eulerAngles = new Vector3(offsetRotation.x, hSlide.value * 45 + offsetRotation.y, offsetRotation.z);
-        // Round(x / tk) * tk snaps each axis; with tk = 1, x = 3.6 becomes 4. If fbGridSize is 0,
-        // tk is 0 and the division gives NaN.
-        tr.position = new Vector3(Mathf.Round(target.position.x / tk) * tk, Mathf.Round(target.position.y / tk) * tk, Mathf.Round(target.position.z / tk) * tk);
+        // Round(x / snapStep) * snapStep snaps each axis; with snapStep = 1, x = 3.6 becomes 4. If
+        // fbGridSize is 0, snapStep is 0 and the division gives NaN.
+        tr.position = new Vector3(Mathf.Round(target.position.x / snapStep) * snapStep, Mathf.Round(target.position.y / snapStep) * snapStep, Mathf.Round(target.position.z / snapStep) * snapStep);
         if (IsBoat(objtype))
         {
             // A boat at or below y 0 is held at -0.1 and returns early, so it skips the ground
@@ -108,12 +107,12 @@ public class Creator : MonoBehaviour
                 if (hit.collider.gameObject.layer == 4 && IsBoat(objtype) == false)
                 {
                     buildNow = false;
-                    RendMesh.material = Of;
+                    meshRenderer.material = Of;
                     return;
                 }
                 // Height is hit point plus half the mesh height plus a lift; the lift runs from
                 // 1.2 at slider 0 down to 0.8 at slider 1.
-                tr.localPosition = new Vector3(tr.localPosition.x, (1.2f - vSlide.value * 0.4f) + hit.point.y + RendMesh.bounds.extents.y, tr.localPosition.z);//нужно выставить высоту объекта над поверхностью
+                tr.localPosition = new Vector3(tr.localPosition.x, (1.2f - vSlide.value * 0.4f) + hit.point.y + meshRenderer.bounds.extents.y, tr.localPosition.z);//нужно выставить высоту объекта над поверхностью
 
             }
             tr.position += offsetPosition;//добавочный оффсет
@@ -127,7 +126,7 @@ public class Creator : MonoBehaviour
                 if (hit.collider.gameObject.layer == 4 && IsBoat(objtype) == false)
                 {
                     buildNow = false;
-                    RendMesh.material = Of;
+                    meshRenderer.material = Of;
                     return;
                 }
                 CreatorMeshPlace cmp = hit.collider.GetComponent<CreatorMeshPlace>();
@@ -181,7 +180,7 @@ public class Creator : MonoBehaviour
             {
                 // Instanced mesh names carry a " Instance" suffix, so the suffix is added before
                 // comparing.
-                if (allfloors[i].meshes[x].name + " Instance" == rend.mesh.name)
+                if (allfloors[i].meshes[x].name + " Instance" == meshFilter.mesh.name)
                 {
                     allfloors[i].GetComponent<MeshRenderer>().enabled = true;
                     allfloors[i].GetComponent<BoxCollider>().enabled = true;
@@ -222,13 +221,13 @@ public class Creator : MonoBehaviour
         {
             if (canbuild)
             {
-                RendMesh.material = On;
+                meshRenderer.material = On;
 
                 btnCreator.SetActive(true);
             }
             else
             {
-                RendMesh.material = Of;
+                meshRenderer.material = Of;
 
             }
         }
@@ -250,7 +249,7 @@ public class Creator : MonoBehaviour
         BoxCollider box = gameObject.AddComponent<BoxCollider>();
         box.isTrigger = true;
         box.size = new Vector3(1.1f, 1.1f, 1.1f);
-        rend.mesh = obj.GetComponent<ReferenceOnMeshFilter>().Mesh.sharedMesh;
+        meshFilter.mesh = obj.GetComponent<ReferenceOnMeshFilter>().Mesh.sharedMesh;
         transform.localScale = obj.transform.localScale;
         transform.rotation = obj.transform.rotation;
         offsetPosition = obj.GetComponent<ReferenceOnMeshFilter>().offsetPosition;
@@ -493,7 +492,7 @@ public class Creator : MonoBehaviour
         offsetRotation = Vector3.zero;
         offsetScale = Vector3.zero;
         objtype = string.Empty;
-        rend.mesh = null;
+        meshFilter.mesh = null;
         buildTag = "-1";
         placeMesh = null;
         FindAllFloor();

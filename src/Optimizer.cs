@@ -5,9 +5,9 @@ using UnityEngine;
 /// steps objects per frame.
 /// </summary>
 public class Optimizer : MonoBehaviour {
-    private int x = 0;
+    private int index = 0;
     public float dist;
-    private float d = 0f, dx, dy;
+    private float sqrDistance = 0f, dx, dz;
     public int steps;
     public string hidedTag;
     private GameObject[] gos;
@@ -23,27 +23,27 @@ public class Optimizer : MonoBehaviour {
         if(gos.Length == 0)
             return;
 		for(int i = 0; i < steps; i++) {
-            x++;
-            if (x >= gos.Length)
-                x = 0;
-            if (gos[x] != null)
+            index++;
+            if (index >= gos.Length)
+                index = 0;
+            if (gos[index] != null)
             {
                 // Objects on layers 17 and 4 are never toggled.
-                if (gos[x].layer == 17 || gos[x].layer == 4) continue;
-                dx = transform.position.x - gos[x].transform.position.x;
-                dy = transform.position.z - gos[x].transform.position.z;
+                if (gos[index].layer == 17 || gos[index].layer == 4) continue;
+                dx = transform.position.x - gos[index].transform.position.x;
+                dz = transform.position.z - gos[index].transform.position.z;
                 // Squared distance in the XZ plane, so dist is a squared radius: 100 means 10
                 // units.
-                d = dx * dx + dy * dy;
-                if (d < dist)
+                sqrDistance = dx * dx + dz * dz;
+                if (sqrDistance < dist)
                 {
-                    if (!gos[x].activeSelf)
-                        gos[x].SetActive(true);
+                    if (!gos[index].activeSelf)
+                        gos[index].SetActive(true);
                 }
                 else
                 {
-                    if (gos[x].activeSelf)
-                        gos[x].SetActive(false);
+                    if (gos[index].activeSelf)
+                        gos[index].SetActive(false);
                 }
             }
         }

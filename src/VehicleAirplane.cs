@@ -13,30 +13,29 @@ public class VehicleAirplane : MonoBehaviour
     Rigidbody rb;
     public Transform playerPlace;
 
-    Vector3 vdown = new Vector3(0, -1, 0);
-    Transform pltr;
+    Transform playerTransform;
     GameObject btn;
     // Устанавливаем положение игрока при выходе
     public void SetInCarFalse()
     {
         timer = 5;
         inAirplane = false;
-        pltr.GetComponent<Rigidbody>().useGravity = true;
-        pltr.GetComponent<UnityStandardAssets.Characters.FirstPerson.FirstPersonController>().m_UseHeadBob = true;
-        pltr.GetComponent<CharacterController>().enabled = true;
+        playerTransform.GetComponent<Rigidbody>().useGravity = true;
+        playerTransform.GetComponent<UnityStandardAssets.Characters.FirstPerson.FirstPersonController>().m_UseHeadBob = true;
+        playerTransform.GetComponent<CharacterController>().enabled = true;
         btn.transform.localScale = new Vector3(0, 0, 0);
 
         // Pitch and roll are dropped so the player stands upright after leaving.
-        pltr.rotation = Quaternion.Euler(0f, pltr.rotation.eulerAngles.y, 0f);
+        playerTransform.rotation = Quaternion.Euler(0f, playerTransform.rotation.eulerAngles.y, 0f);
     }
 
     // Use this for initialization
     float lerpSpeed;
     void Awake()
     {
-        lerpSpeed = 0.0025f;
+        lerpSpeed = Vehicle.LERP_SPEED;
         btn = GameObject.Find("ButtonExitFromVehicle");
-        pltr = GameObject.Find("FPSController").transform;
+        playerTransform = GameObject.Find("FPSController").transform;
         rb = GetComponent<Rigidbody>();
     }
 
@@ -46,30 +45,30 @@ public class VehicleAirplane : MonoBehaviour
         if (col.CompareTag("Player") && timer == 0)
         {
             inAirplane = true;
-            pltr.GetComponent<CharacterController>().enabled = false;
-            pltr.GetComponent<AudioSource>().enabled = false;
-            pltr.GetComponent<Rigidbody>().useGravity = false;
-            pltr.GetComponent<UnityStandardAssets.Characters.FirstPerson.FirstPersonController>().m_UseHeadBob = false;
+            playerTransform.GetComponent<CharacterController>().enabled = false;
+            playerTransform.GetComponent<AudioSource>().enabled = false;
+            playerTransform.GetComponent<Rigidbody>().useGravity = false;
+            playerTransform.GetComponent<UnityStandardAssets.Characters.FirstPerson.FirstPersonController>().m_UseHeadBob = false;
             // The exit button is shown and hidden by scale rather than SetActive, so Find in Awake
             // can still locate it.
             btn.transform.localScale = new Vector3(1, 1, 1);
-            pltr.rotation = Quaternion.Euler(pltr.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, pltr.rotation.eulerAngles.z);
+            playerTransform.rotation = Quaternion.Euler(playerTransform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, playerTransform.rotation.eulerAngles.z);
         }
     }
 
 
     /// <summary>
-    /// acc and qe are reset to 0 every step and nothing here sets them, so the branches that test
+    /// throttle and yaw are reset to 0 every step and nothing here sets them, so the branches that test
     /// them never run as written.
     /// </summary>
-    float h, v, acc, acct, accc, qe = 0;
+    float h, v, throttle, boost, yaw = 0;
 
     void FixedUpdate()
     {
         h = CrossPlatformInputManager.GetAxis("Horizontal");// поворот по оси Y
         v = CrossPlatformInputManager.GetAxis("Vertical"); // поворот по OZ
-        acc = 0;
-        qe = 0;
+        throttle = 0;
+        yaw = 0;
 
 
         // Grounded when a ray of length 1 from the wheel hits something below it.
@@ -98,34 +97,34 @@ public class VehicleAirplane : MonoBehaviour
                     // Roll is twice speedRot and negated so right input banks right.
                     transform.Rotate(0, 0, (speedRot * h * -2f) * Time.fixedDeltaTime);
                 }
-                if (Mathf.Abs(qe) > 0.1f)
-                {//указываем, что если "qe" больше 0.1, то...
-                    transform.Rotate(0, speedRot * qe * 0.8f * Time.fixedDeltaTime, 0f);
+                if (Mathf.Abs(yaw) > 0.1f)
+                {//указываем, что если "yaw" больше 0.1, то...
+                    transform.Rotate(0, speedRot * yaw * 0.8f * Time.fixedDeltaTime, 0f);
                 }
-                if (Mathf.Abs(acc) > 0.1f)
+                if (Mathf.Abs(throttle) > 0.1f)
                 {
-                    accc += Time.fixedDeltaTime; //Например, представьте, что игрок кинула набирать скорость
-                    // accc is capped at 5, so the thrust term speed*accc/5 never exceeds speed.
-                    if (accc > 5f)
+                    boost += Time.fixedDeltaTime; //Например, представьте, что игрок кинула набирать скорость
+                    // boost is capped at 5, so the thrust term speed*boost/5 never exceeds speed.
+                    if (boost > 5f)
                     { //Если значение больше 5 - то она становится равной 5, чтобы не была больше той cкорости которая по-дефолту в этом скрипте
-                        accc = 5f;
+                        boost = 5f;
                     }
-                    rb.AddForce(transform.up * accc / 4.5f);
+                    rb.AddForce(transform.up * boost / 4.5f);
 
                     transform.Rotate(speedRot * -0.011f * Time.fixedDeltaTime, 0f, 0f);
                 }
                 else
                 {
                     // Boost decays four times slower than it builds: 5 s up, 20 s down.
-                    accc -= Time.fixedDeltaTime * 0.25f;
-                    if (accc < 0f)
+                    boost -= Time.fixedDeltaTime * 0.25f;
+                    if (boost < 0f)
                     {
-                        accc = 0f;
+                        boost = 0f;
                     }
                 }
                 // Constant half-speed push keeps the plane moving forward while airborne.
                 rb.AddForce(transform.forward * speed * 0.5f); // заставляем Rigidbody ехать вперед
-                rb.AddForce(transform.forward * speed * accc / 5f);
+                rb.AddForce(transform.forward * speed * boost / 5f);
             }
             else
             {
@@ -139,27 +138,27 @@ public class VehicleAirplane : MonoBehaviour
                     // Ground turning scales with squared speed, so a stopped plane cannot turn.
                     transform.Rotate(0f, speedRot * h * 0.04f * rb.velocity.sqrMagnitude * Time.fixedDeltaTime, 0f);
                 }
-                if (Mathf.Abs(acc) > 0.1f)
+                if (Mathf.Abs(throttle) > 0.1f)
                 {
-                    accc += Time.fixedDeltaTime; //Например, представьте, что игрок кинула набирать скорость
-                    if (accc > 5f)
+                    boost += Time.fixedDeltaTime; //Например, представьте, что игрок кинула набирать скорость
+                    if (boost > 5f)
                     { //Если значение больше 5 - то она становится равной 5, чтобы не была больше той cкорости которая по-дефолту в этом скрипте
-                        accc = 5f;
+                        boost = 5f;
                     }
                     // Lift grows with squared speed, so it takes off only once fast enough.
-                    rb.AddForce(transform.up * rb.velocity.sqrMagnitude * 0.15f * acc);
+                    rb.AddForce(transform.up * rb.velocity.sqrMagnitude * 0.15f * throttle);
                     rb.AddTorque(transform.right * speedRot * -0.07f);
                 }
                 else
                 {
-                    accc -= Time.fixedDeltaTime * 0.25f;
-                    if (accc < 0f)
+                    boost -= Time.fixedDeltaTime * 0.25f;
+                    if (boost < 0f)
                     {
-                        accc = 0f;
+                        boost = 0f;
                     }
                 }
 
-                rb.AddForce(transform.forward * speed * accc / 5f); // заставляем объект двигаться "вперёд"
+                rb.AddForce(transform.forward * speed * boost / 5f); // заставляем объект двигаться "вперёд"
             }
         }
     }
@@ -178,8 +177,8 @@ public class VehicleAirplane : MonoBehaviour
         {
             // Time.time grows without bound, so the lerp factor soon passes 1 and snaps to the
             // seat.
-            pltr.rotation = Quaternion.Lerp(pltr.rotation, playerPlace.rotation, Time.time * lerpSpeed); //Так мы просто ставим игрока на сидения
-            pltr.position = playerPlace.position;
+            playerTransform.rotation = Quaternion.Lerp(playerTransform.rotation, playerPlace.rotation, Time.time * lerpSpeed); //Так мы просто ставим игрока на сидения
+            playerTransform.position = playerPlace.position;
         }
     }
 }
