@@ -37,7 +37,7 @@ public class BoxPack : InventoryPanel
 		InventoryItemParent itemP;
 		bool isSucessful = false;
 		// The number of free slots, checked before a new stack type is created.
-		int tempCurrentSize = maxSize - currentSize;
+		int freeSlots = maxSize - currentSize;
 		if (itemsDictionary.ContainsKey(type)) {
 
             itemP = itemsDictionary[type];
@@ -45,20 +45,20 @@ public class BoxPack : InventoryPanel
             movedItems = count;
             // True when the existing stacks can take the new count, e.g. 2 stacks of 10 holding 15
             // can take 5 more.
-            bool full = itemP.itemStats.countInStack * itemP.parts.Count >= itemP.count + count;
-			if (full) {
+            bool fits = itemP.itemStats.countInStack * itemP.parts.Count >= itemP.count + count;
+			if (fits) {
 				isSucessful = true;
 			} else {
-				int is_add = (itemP.count + count) - (itemP.itemStats.countInStack * itemP.parts.Count);
+				int overflow = (itemP.count + count) - (itemP.itemStats.countInStack * itemP.parts.Count);
 				// The number of extra stacks needed for the overflow, rounded up.
-				int newcount = Mathf.CeilToInt((float)is_add / (float)itemP.itemStats.countInStack);
-				isSucessful = (newcount + currentSize <= maxSize);
+				int extraStacks = Mathf.CeilToInt((float)overflow / itemP.itemStats.countInStack);
+				isSucessful = (extraStacks + currentSize <= maxSize);
 				//if not add we just set this number
 				if (!isSucessful) {
 					isSucessful = true;
 					// When there is no room for all new stacks, the overflow is held back and only
 					// what fits in the existing stacks and the free slots is added.
-					movedItems = count - is_add + tempCurrentSize * itemP.itemStats.countInStack;
+					movedItems = count - overflow + freeSlots * itemP.itemStats.countInStack;
 				}
 			}
 			if (isSucessful) {
@@ -73,7 +73,7 @@ public class BoxPack : InventoryPanel
 			}
 			
 			itemP.UpdateChildrens();
-		} else if (tempCurrentSize > 0) {
+		} else if (freeSlots > 0) {
 			
 			isSucessful = true;
 			itemP = Instantiate(itemPrefab).GetComponent<InventoryItemParent>();

@@ -201,7 +201,7 @@ public class GameController : MonoBehaviour
         this.LootTheItem(craftingRecipe.result.itemID, craftingRecipe.resultCount);
         if (canloot)
         {
-            List<Loot> temp = new List<Loot>();
+            List<Loot> costs = new List<Loot>();
 
             for (int i = 0; i < craftingRecipe.ingredients.Length; i++)
             {
@@ -211,15 +211,15 @@ public class GameController : MonoBehaviour
                 l.minCount = craftingRecipe.ingredients[i].count;
                 // Min and max are equal, so each ingredient cost is a fixed count.
                 l.maxCount = l.minCount;
-                temp.Add(l);
+                costs.Add(l);
             }
             if (craftingRecipe.recList == RecipeList.Buildings)
             {
                 // For buildings, the Building skill may change the ingredient counts before they
                 // are consumed.
-                SkillController.Instance.ModifyLoot(temp, Skills.Building, false);
+                SkillController.Instance.ModifyLoot(costs, Skills.Building, false);
             }
-            foreach (Loot l in temp)
+            foreach (Loot l in costs)
             {
                 ConsumeItem(l.item, l.minCount);
             }
@@ -274,23 +274,22 @@ public class GameController : MonoBehaviour
     public void CreateItem(string type) //+
     {
         RaycastHit hit;
-        GeneralItem temp = ItemsSetup.Instance.GetStats(type);
+        GeneralItem item = ItemsSetup.Instance.GetStats(type);
 
         // The building spawns at the ground point straight below the player. If the downward ray
         // hits nothing, nothing is created.
         if (Physics.Raycast(playerController.transform.position, -Vector3.up, out hit))
         {
-            CreateObject(temp.itemID, temp.prefab, temp.prefab.transform.rotation, new Vector3(0, 0, 0), hit.point, true, 1);
+            CreateObject(item.itemID, item.prefab, item.prefab.transform.rotation, new Vector3(0, 0, 0), hit.point, true, 1);
         }
 
     }
     #endregion
     public void ProcessLoot(Collider other, bool isEnter)
     {
-        bool f = true;
-        btnLoot.SetActive(isEnter ? f : lootsInRange.Any(l => l != null && l != other));
+        btnLoot.SetActive(isEnter || lootsInRange.Any(l => l != null && l != other));
 
-        bool add = isEnter ? true : false;
+        bool add = isEnter;
 
         if (add && !lootsInRange.Contains(other))
         {
@@ -327,8 +326,7 @@ public class GameController : MonoBehaviour
                 {
                     SkillController.Instance.AddStep(Skills.Squirrel, 1);
                 }
-                bool IsBox = firstlootinrange.GetComponent<Chest>() ? true : false;
-                if (IsBox)
+                if (firstlootinrange.GetComponent<Chest>())
                 {
                     SetPause(true);
                     boxPanel.SetActive(true);
@@ -346,30 +344,30 @@ public class GameController : MonoBehaviour
                         SkillController.Instance.ModifyLoot(lootItem.loot, lootItem.skill, true);
                         lootItem.skillModified = true;
                     }
-                    bool canLoot = true;
-                    int iterator = 0;
+                    bool allLooted = true;
+                    int readIndex = 0;
                     // j is read once, so the loop runs once per entry that was there at the start.
-                    // Entries are read at lootItem.loot[iterator], not [i], and iterator moves on
+                    // Entries are read at lootItem.loot[readIndex], not [i], and readIndex moves on
                     // only when an entry is skipped.
                     for (int i = 0, j = lootItem.loot.Count; i < j; i++)
                     {
-                        Loot l = lootItem.loot[iterator];
+                        Loot l = lootItem.loot[readIndex];
                         // An entry is skipped only when there is not enough free space and the
                         // backpack holds none of that item yet. Items already held are always
                         // stacked.
                         if (inventoryBackpack.FreeSpaceForItem(l.item) < l.minCount && !inventoryBackpack.HaveItem(l.item))
                         {
-                            canLoot = false;
-                            iterator++;
+                            allLooted = false;
+                            readIndex++;
                             continue;
                         }
                         this.LootTheItem(l.item, l.minCount);
                         // TakeItem gets the same index that was just read, so the skip counter and
                         // the list must stay in step.
-                        lootItem.TakeItem(iterator);
+                        lootItem.TakeItem(readIndex);
                         Analytics.Instance.events.survival.FindItem((int)l.itemObj.itemClass + 1);
                     }
-                    if (canLoot)
+                    if (allLooted)
                     {
                         btnLoot.SetActive(false);
                     }
@@ -477,27 +475,27 @@ public class GameController : MonoBehaviour
     {
         List<string> typelist = new List<string>();
         List<int> countlist = new List<int>();
-        foreach (string f in ItemsSetup.Instance.itemsDictionary.Keys)
+        foreach (string type in ItemsSetup.Instance.itemsDictionary.Keys)
         {
-            if (BoxPack.Instance.HaveItem(f))
+            if (BoxPack.Instance.HaveItem(type))
             {
-                typelist.Add(f);
-                countlist.Add(BoxPack.Instance.GetItemCount(f));
+                typelist.Add(type);
+                countlist.Add(BoxPack.Instance.GetItemCount(type));
             }
         }
         poot2backpack(typelist, countlist);
-        foreach (string f in ItemsSetup.Instance.itemsDictionary.Keys)
+        foreach (string type in ItemsSetup.Instance.itemsDictionary.Keys)
         {
-            if (BoxPack.Instance.HaveItem(f))
+            if (BoxPack.Instance.HaveItem(type))
             {
-                BoxPack.Instance.RemoveItem(f, BoxPack.Instance.GetItemCount(f));
+                BoxPack.Instance.RemoveItem(type, BoxPack.Instance.GetItemCount(type));
             }
         }
-        foreach (string f in ItemsSetup.Instance.itemsDictionary.Keys)
+        foreach (string type in ItemsSetup.Instance.itemsDictionary.Keys)
         {
-            if (InventoryBackpackBox.Instance.HaveItem(f))
+            if (InventoryBackpackBox.Instance.HaveItem(type))
             {
-                InventoryBackpackBox.Instance.RemoveItem(f, InventoryBackpackBox.Instance.GetItemCount(f));
+                InventoryBackpackBox.Instance.RemoveItem(type, InventoryBackpackBox.Instance.GetItemCount(type));
             }
         }
 
@@ -562,8 +560,7 @@ public class GameController : MonoBehaviour
 
     public void Eat(string type) //+
     {
-        GeneralItem temp = ItemsSetup.Instance.GetStats(type);
-        playerData.ChangeStats((FoodItem)temp);
+        playerData.ChangeStats((FoodItem)ItemsSetup.Instance.GetStats(type));
         soundEat.Play();
         ConsumeItem(type);
     }
@@ -602,15 +599,14 @@ public class GameController : MonoBehaviour
 
     public void Wear(string type) //+
     {
-        GeneralItem temp = ItemsSetup.Instance.GetStats(type);
+        GeneralItem item = ItemsSetup.Instance.GetStats(type);
         ConsumeItem(type);
-        PutOn((ClothesItem)temp);
+        PutOn((ClothesItem)item);
     }
     public void LoadWear(string type)
     {
-        GeneralItem temp = ItemsSetup.Instance.GetStats(type);
         // A worn piece is saved outside the backpack, so nothing is taken from it here.
-        PutOn((ClothesItem)temp);
+        PutOn((ClothesItem)ItemsSetup.Instance.GetStats(type));
     }
     void PutOn(ClothesItem clothes)
     {
@@ -637,13 +633,13 @@ public class GameController : MonoBehaviour
         SetPause(on);
         ScreenGameGUI.SetActive(on);
         intro.SetActive(!on);
-        Color interact = Color.white;
-        interact.a = 0;
+        Color joystickColor = Color.white;
+        joystickColor.a = 0;
         if (on)
         {
-            interact.a = 1;
+            joystickColor.a = 1;
         }
-        joy.transform.GetChild(0).GetComponent<Image>().color = interact;
+        joy.transform.GetChild(0).GetComponent<Image>().color = joystickColor;
     }
     public void CloseInventory() //+
     {

@@ -12,13 +12,13 @@ public class HealthBarResources : MonoBehaviour
     public Text text;
     public GameObject eliteImage;
 
-    float t;
+    float timeLeft;
     public float timer = 4;
 
     void Update()
     {
-        t -= Time.deltaTime;
-        if (t < 0)
+        timeLeft -= Time.deltaTime;
+        if (timeLeft < 0)
         {
             if (bar.activeSelf)
             {
@@ -44,7 +44,7 @@ public class HealthBarResources : MonoBehaviour
         {
             ind.fillAmount = v;
             bar.SetActive(true);
-            t = timer;
+            timeLeft = timer;
         }
     }
 }

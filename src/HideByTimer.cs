@@ -6,26 +6,26 @@ using UnityEngine;
 public class HideByTimer : MonoBehaviour
 {
 	public float timer = 1f;
-	private float t;
+	private float timeLeft;
 	public bool isDestroy;
 	public bool isUnscaledDeltaTime;
 
 	void Awake ()
 	{
-		t = timer;
+		timeLeft = timer;
 	}
 
 	void Update ()
 	{
-		if (t > 0) {
+		if (timeLeft > 0) {
 			if (isUnscaledDeltaTime) {
-				t -= Time.unscaledDeltaTime;
+				timeLeft -= Time.unscaledDeltaTime;
 			} else {
-				t -= Time.deltaTime;
+				timeLeft -= Time.deltaTime;
 			}
-			if (t <= 0) {
+			if (timeLeft <= 0) {
 				// Resetting before hiding lets the object count down again when it is reactivated.
-				t = timer;
+				timeLeft = timer;
 				if (isDestroy) {
 					Destroy(gameObject);
 				} else {

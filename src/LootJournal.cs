@@ -42,25 +42,25 @@ public class LootJournal : MonoBehaviour
 
 	public void AddText(string str, Sprite image = null)
 	{
-		GameObject text = (GameObject)Instantiate(lootJournalItem, Vector3.zero, Quaternion.identity);
-		LootJournalItem lji = text.GetComponent<LootJournalItem>();
-		lji.text.text = str;
-		lji.lifetime = lifetime;
+		GameObject entryObject = (GameObject)Instantiate(lootJournalItem, Vector3.zero, Quaternion.identity);
+		LootJournalItem entry = entryObject.GetComponent<LootJournalItem>();
+		entry.text.text = str;
+		entry.lifetime = lifetime;
 		// With no image, the text stretches to the left edge and the image holder is hidden.
 		if (image == null) {
-			Vector2 offsetMin = lji.text.GetComponent<RectTransform>().offsetMin;
+			Vector2 offsetMin = entry.text.GetComponent<RectTransform>().offsetMin;
 			offsetMin.x = 0;
-			lji.text.GetComponent<RectTransform>().offsetMin = offsetMin;
-			lji.imag.transform.parent.gameObject.SetActive(false);
+			entry.text.GetComponent<RectTransform>().offsetMin = offsetMin;
+			entry.imag.transform.parent.gameObject.SetActive(false);
 		} else {
-			lji.imag.sprite = image;
+			entry.imag.sprite = image;
 		}
-		text.transform.SetParent(transform);
-		text.transform.localScale = Vector3.one;
+		entryObject.transform.SetParent(transform);
+		entryObject.transform.localScale = Vector3.one;
 		//make messages line
 		if (transform.childCount > MAX_MESSAGES_SIZE) {
-			messages.Enqueue(lji);
-			lji.gameObject.SetActive(false);
+			messages.Enqueue(entry);
+			entry.gameObject.SetActive(false);
 		}
 	}
 

@@ -126,7 +126,7 @@ public class PlayerData : MonoBehaviour {
     [Header("Параметры игрока")]
     public int playerXPtogetLVL;
     public int playerXPtogetLVLprev;
-    [HideInInspector]    private int _scores2;
+    [HideInInspector]    private int _scores;
     [HideInInspector]    private int _playerXP;
     [HideInInspector]    private int _playerLVL;
 
@@ -186,12 +186,12 @@ public class PlayerData : MonoBehaviour {
     }
     public int scores
     {
-        get { return _scores2; }
+        get { return _scores; }
         set
         {
-            _scores2 = value;
-            scoreText.text = _scores2.ToString();
-            scoreMarketText.text = _scores2.ToString();
+            _scores = value;
+            scoreText.text = _scores.ToString();
+            scoreMarketText.text = _scores.ToString();
         }
     }
     public int playerXP
@@ -540,14 +540,14 @@ public class PlayerData : MonoBehaviour {
 		lastHit = Time.time;
 		lastHitReason = reason;
 
-		float a = amount;
+		float applied = amount;
 		if (amount < 0) {
 			// Only damage is reduced by resistance, and resistance above 1 gives zero damage,
 			// never healing.
-			a *= Mathf.Max (0, 1f - cc.GetFullResistance ());
+			applied *= Mathf.Max (0, 1f - cc.GetFullResistance ());
 		}
 
-		healthCurrent += a;
+		healthCurrent += applied;
 
 
 		if (amount < 0f) {

@@ -20,7 +20,7 @@ public class Sleeping : MonoBehaviour
 
     /// <summary>
     /// Sleeping runs for twice sleepTime. The fader in Update goes dark, holds black, then clears,
-    /// and b allows the restore to run once.
+    /// and restorePending lets the restore run once.
     /// </summary>
     public void Sleeeep() //sleep метод
     {
@@ -29,7 +29,7 @@ public class Sleeping : MonoBehaviour
         GameController.Instance.HideJOY();
         btnSleep.SetActive(false);
         GameController.Instance.cameraAnimator.SetTrigger("Sleep"); //усыпляется
-        b = true;
+        restorePending = true;
         // The cooldown runs for sleepTime only, which is half of the timer.
         GameController.Instance.cooldown.StartCooldown(null, sleepTime, false);
         AnalyticsPack.Analytics.Instance.events.survival.Sleep();
@@ -78,8 +78,8 @@ public class Sleeping : MonoBehaviour
     }
 
     #region param_for_sleeping
-    bool b;
-    float a;
+    bool restorePending;
+    float clearness;
     #endregion
 
     private void Update()
@@ -88,31 +88,32 @@ public class Sleeping : MonoBehaviour
         {
             timer -= Time.deltaTime;
             #region animFader
-            // With sleepTime 3, timer runs from 6 to 0. At 6, a is 2 and is clamped to 1, so the
-            // screen is clear. At 4, a is 0 and the screen is black. From 4 to 2, a is below 0, so
-            // the screen stays black. From 2 to 0, it clears again.
-            a = Mathf.Abs(timer - sleepTime) - 1;
+            // With sleepTime 3, timer runs from 6 to 0. At 6, clearness is 2 and is clamped to 1, so
+            // the screen is clear. At 4, clearness is 0 and the screen is black. From 4 to 2, it is
+            // below 0, so the screen stays black. From 2 to 0, it clears again.
+            clearness = Mathf.Abs(timer - sleepTime) - 1;
 
-            if (a > 1) //анимация спит
+            if (clearness > 1) //анимация спит
             {
-                a = 1;
+                clearness = 1;
             }
-            else if (a < 0)
+            else if (clearness < 0)
             {
-                a = 0;
-                // The restore runs on the first dark frame only. b is set again only by Sleeeep.
-                if (b == true)
+                clearness = 0;
+                // The restore runs on the first dark frame only. restorePending is set again only
+                // by Sleeeep.
+                if (restorePending)
                 {
                     pd.ChangeHealth(pd.healthMax * 0.25f);
                     pd.ChangeMaxEnergy(pd.maxEnergyMax);
                     pd.ChangeEnergy(pd.energyMax);
                     // Game time moves on by a tenth of sleepTime.
                     daynight.AddTime(sleepTime * 0.1f);
-                    b = false;
+                    restorePending = false;
                 }
             }
-            faderBlack1.color = new Color(0, 0, 0, 1 - a);
-            faderBlack2.color = new Color(0, 0, 0, 1 - a);
+            faderBlack1.color = new Color(0, 0, 0, 1 - clearness);
+            faderBlack2.color = new Color(0, 0, 0, 1 - clearness);
             #endregion
             // timer is reset to exactly 0 so Update stops working until the next Sleeeep.
             if (timer <= 0) //проснулся

@@ -19,41 +19,41 @@ public class StatBar : MonoBehaviour {
     private bool isCurrentAndMax;
     [SerializeField]
     private bool inverse;
-    private float dx;
+    private float fill;
 
-	//function which print proportion text "50/50". Or in percent "Round(dx * 100f)".
+	//function which print proportion text "50/50". Or in percent "Round(fill * 100f)".
 	public bool inPercent = true;
 
     void Awake()
     {
     }
 
-    public void SetCurrent(float a)
+    public void SetCurrent(float value)
     {
 		// Fractions are floored, so 9.9 shows as 9.
-		SetCurrent(Mathf.FloorToInt(a));
+		SetCurrent(Mathf.FloorToInt(value));
     }
-	public void SetCurrent(int a)
+	public void SetCurrent(int value)
     {
-        pcur = Mathf.Clamp(a, 0, pmax);
+        pcur = Mathf.Clamp(value, 0, pmax);
         UpdateValue();
     }
 
-    public void SetMin(int a)
+    public void SetMin(int value)
     {
         // Values of zero or below are ignored and the old bound is kept.
-        if (a > 0)
+        if (value > 0)
         {
-            pmin = a;
+            pmin = value;
         }
         UpdateValue();
     }
 
-    public void SetMax(int a)
+    public void SetMax(int value)
     {
-        if (a > 0)
+        if (value > 0)
         {
-            pmax = a;
+            pmax = value;
         }
         UpdateValue();
     }
@@ -62,15 +62,15 @@ public class StatBar : MonoBehaviour {
     {
         // With min 0 and max 50, a current value of 25 gives a fill of 0.5 and a label of "50" in
         // percent mode.
-        dx = ((float)pcur - (float)pmin) / (pmax - pmin);
-        dx = Mathf.Clamp01(dx);
-        indicatorImage.fillAmount = dx;
+        fill = ((float)pcur - pmin) / (pmax - pmin);
+        fill = Mathf.Clamp01(fill);
+        indicatorImage.fillAmount = fill;
         if (textIndicator != null)
         {
 			if (isCurrentAndMax) {
 				textIndicator.text = string.Format("{0}/{1}", pcur, pmax);
 			} else if (inPercent) {
-				textIndicator.text = Mathf.Round(dx * 100).ToString();
+				textIndicator.text = Mathf.Round(fill * 100).ToString();
 			} else {
 				textIndicator.text = Mathf.Round(pcur).ToString();
 			}
