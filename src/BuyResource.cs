@@ -90,22 +90,22 @@ public class BuyResource : MonoBehaviour
 	//check that inventory is not full
 	private bool CheckInventoryHaveSpace()
 	{
-		int tempSize = InventoryBackpack.Instance.currentSize;
+		int usedSize = InventoryBackpack.Instance.currentSize;
 		int backpackSize = InventoryBackpack.Instance.maxSize;
 		bool result = false;
 		// Assumes each loot entry needs at most one new slot. Items already held are counted as
 		// needing no slot.
-		if (tempSize + loots.Count <= backpackSize) {
+		if (usedSize + loots.Count <= backpackSize) {
 			result = true;
 		} else {
-			int tVal = 0;
+			int heldCount = 0;
 			//counter of equals items
 			for (int i = 0; i < loots.Count; i++) {
 				if (InventoryBackpack.Instance.HaveItem(loots [i].item)) {
-					tVal++;
+					heldCount++;
 				}
 			}
-			result = tempSize + loots.Count - tVal <= backpackSize;
+			result = usedSize + loots.Count - heldCount <= backpackSize;
 		}
 		return result;
 	}

@@ -127,8 +127,7 @@ public class CNSL : MonoBehaviour
 			/// </summary>
 			protected T GetValueFromListener<T>(VariableListener vl)
 			{
-				object o = vl.gameObject.GetComponent(vl.className).GetType().GetField(vl.variableName).GetValue(vl.gameObject.GetComponent(vl.className));
-				return (T)o;
+				return (T)vl.gameObject.GetComponent(vl.className).GetType().GetField(vl.variableName).GetValue(vl.gameObject.GetComponent(vl.className));
 			}
 
 			/// <summary>
@@ -358,7 +357,7 @@ public class CNSL : MonoBehaviour
 				fpsDeltaTime += (Time.unscaledDeltaTime - fpsDeltaTime) * 0.1f;
 				if (fpsUpdateTime <= Time.time)
 				{				
-					fpsUpdateTime += 0.5f;
+					fpsUpdateTime += FPS_UPDATE_EVERY;
 
 					float ms = fpsDeltaTime * 1000.0f;
 					// Float division, so an average of zero yields Infinity instead of an
@@ -366,8 +365,7 @@ public class CNSL : MonoBehaviour
 					float fps = 1.0f / fpsDeltaTime;
 					// {1:0.} rounds the rate to a whole number, so an average of 0.0166 s prints
 					// as "16.6 ms (60 fps)".
-					string text = string.Format("{0:0.0} ms ({1:0.} fps)", ms, fps);
-					txt.text = text;
+					txt.text = string.Format("{0:0.0} ms ({1:0.} fps)", ms, fps);
 				}
 			}
 		}
@@ -445,15 +443,15 @@ public class CNSL : MonoBehaviour
 		/// </summary>
 		private class TextBoxPool
 		{
-			private GameObject parent;
+			private GameObject holder;
 			private List<GameObject> pool;
 			private int count;
 
-			public TextBoxPool(GameObject p)
+			public TextBoxPool(GameObject parent)
 			{
-				parent = new GameObject("pool");
-				parent.transform.SetParent(p.transform);
-				parent.transform.localPosition = Vector3.zero;
+				holder = new GameObject("pool");
+				holder.transform.SetParent(parent.transform);
+				holder.transform.localPosition = Vector3.zero;
 				pool = new List<GameObject>();
 			}
 
@@ -467,7 +465,7 @@ public class CNSL : MonoBehaviour
 				{
 					PutItemToPool(obj);
 					obj.SetActive(false);
-					obj.transform.SetParent(parent.transform);
+					obj.transform.SetParent(holder.transform);
 				}
 			}
 
@@ -537,7 +535,7 @@ public class CNSL : MonoBehaviour
 				t.GetComponent<Outline>().effectColor = Color.black;
 				t.GetComponent<Outline>().effectDistance = new Vector2(1,-1);
 
-				t.transform.SetParent(parent.transform);
+				t.transform.SetParent(holder.transform);
 				t.SetActive(false);
 
 				return t;
@@ -980,12 +978,12 @@ public class CNSL : MonoBehaviour
 			{
 				return;
 			}
-			string lineBreak = string.Empty;
+			string suffix = string.Empty;
 			bool doExtendedInfo = false;
 
 			if (Debug.isDebugBuild || doExtendedInfo)
 			{	
-				lineBreak += " // ";
+				suffix += " // ";
 				// Each of the first two trace lines is split on '/' and ')', and the
 				// second-to-last piece is kept when there are more than three. "Foo:Bar () (at
 				// Assets/Scripts/Foo.cs:42)" ends in "Foo.cs:42" and an empty piece, so
@@ -997,14 +995,14 @@ public class CNSL : MonoBehaviour
 					string[] splitStack = stack.Split('/', ')');
 					if (splitStack.Length > 3)
 					{
-						lineBreak += splitStack[splitStack.Length - 2] + ", ";					
+						suffix += splitStack[splitStack.Length - 2] + ", ";					
 					}
 				}
 			}
 				
 			// Truncates to tenths, so a time of 12.37 s gives "time: 12.3s.".
-			lineBreak += "// time: " + (Mathf.Floor(Time.time * 10f) / 10f).ToString() + "s.";  
-			PrintMessage(logString + lineBreak, type);
+			suffix += "// time: " + (Mathf.Floor(Time.time * 10f) / 10f).ToString() + "s.";  
+			PrintMessage(logString + suffix, type);
 		}
 			
 		/// <summary>
@@ -1144,8 +1142,7 @@ public class CNSL : MonoBehaviour
 
 			for (int i = 0; i < vSystems.Length; i++)
 			{
-				SystemVariableType t = vSystems[i].type;
-				switch (t)
+				switch (vSystems[i].type)
 				{
 					case SystemVariableType.TimeScale:
 					{
@@ -1279,15 +1276,15 @@ public class CNSL : MonoBehaviour
 						// Walks from newest to oldest, skips loaded records, and stops at the
 						// first expired line. With lifetime 5 at time 20, lines born at 12, 16 and
 						// 18 give the indices of 18 and 16, then stop at 12.
-						for (int vl = textList.Count - 1; vl >= 0; vl--)
+						for (int logIndex = textList.Count - 1; logIndex >= 0; logIndex--)
 						{
-							if (textList[vl].bornTime != 0)
+							if (textList[logIndex].bornTime != 0)
 							{
-								if (textList[vl].bornTime + logLifetime < Time.time)
+								if (textList[logIndex].bornTime + logLifetime < Time.time)
 								{
 									break;
 								}
-								visibleLogs.Add(vl);
+								visibleLogs.Add(logIndex);
 							}
 						}
 					}
@@ -1295,12 +1292,12 @@ public class CNSL : MonoBehaviour
 					// The walk collected indices newest first, so reversing restores the
 					// oldest-first order that UpdateLogs relies on.
 					visibleLogs.Reverse();
-					for (int vl = 0; vl < visibleLogs.Count; vl++)
+					for (int logIndex = 0; logIndex < visibleLogs.Count; logIndex++)
 					{
-						ConsoleText ct = textList[visibleLogs[vl]];
-						ct.go = CreateTextBox(textList[visibleLogs[vl]].rows, textList[visibleLogs[vl]].text, textList[visibleLogs[vl]].type);
+						ConsoleText ct = textList[visibleLogs[logIndex]];
+						ct.go = CreateTextBox(textList[visibleLogs[logIndex]].rows, textList[visibleLogs[logIndex]].text, textList[visibleLogs[logIndex]].type);
 						ct.go.transform.SetParent(logContent.transform);
-						textList[visibleLogs[vl]] = ct;
+						textList[visibleLogs[logIndex]] = ct;
 					}
 					// Clicks pass through the short TempLog pane to whatever lies behind it.
 					logViewport.GetComponent<Image>().raycastTarget = false;
@@ -1311,13 +1308,13 @@ public class CNSL : MonoBehaviour
 					visibleLogs = new List<int>();
 					// Every stored line, loaded ones included, gets a box; the pool grows in
 					// batches of ten as needed.
-					for (int vl = 0; vl < textList.Count; vl++)
+					for (int logIndex = 0; logIndex < textList.Count; logIndex++)
 					{
-						ConsoleText ct = textList[vl];
-						ct.go = CreateTextBox(textList[vl].rows, textList[vl].text, textList[vl].type);
+						ConsoleText ct = textList[logIndex];
+						ct.go = CreateTextBox(textList[logIndex].rows, textList[logIndex].text, textList[logIndex].type);
 						ct.go.transform.SetParent(logContent.transform);
-						textList[vl] = ct;
-						visibleLogs.Add(vl);
+						textList[logIndex] = ct;
+						visibleLogs.Add(logIndex);
 					}
 					// The viewport catches pointer input here, so the full list can be dragged to
 					// scroll.

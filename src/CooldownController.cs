@@ -28,12 +28,12 @@ public class CooldownController : MonoBehaviour
 		RectTransform arrowTransform = cooldownArrow.GetComponent<RectTransform>();
         // Twenty steps per second, so a 2 second cooldown gives 40 steps of 0.05 seconds. Under
         // 0.05 seconds this gives zero steps and the loop is skipped.
-        int ITER_COUNT = Mathf.FloorToInt(20 * workTime);
-        float tick = workTime/ITER_COUNT;
-        for (int i = 0; i < ITER_COUNT; i++)
+        int stepCount = Mathf.FloorToInt(20 * workTime);
+        float tick = workTime/stepCount;
+        for (int i = 0; i < stepCount; i++)
         {
             yield return StartCoroutine(CoroutineUtil.WaitForRealSeconds(tick));
-            arrowTransform.rotation = Quaternion.Euler(0, 0, -i*360f / ITER_COUNT);
+            arrowTransform.rotation = Quaternion.Euler(0, 0, -i*360f / stepCount);
         }
 		cooldown.SetActive(false);
         cooldownArrow.SetActive(false);

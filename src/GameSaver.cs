@@ -253,8 +253,8 @@ public class GameSaver : MonoBehaviour {
         
         var count = 0;
         // Quick-access entries are written from index 0, with the total count stored after them.
-        foreach(var itemName in hotPanel.itemsDictionary) {
-            PlayerPrefs.SetString("FastAccess" + count, itemName.Key);
+        foreach(var entry in hotPanel.itemsDictionary) {
+            PlayerPrefs.SetString("FastAccess" + count, entry.Key);
             count++;
         }
 

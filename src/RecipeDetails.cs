@@ -90,21 +90,21 @@ public class RecipeDetails : MonoBehaviour
             }
             j++;
         }
-        int cnt = 0;
+        int metCount = 0;
         string item = string.Empty;
-        int _count = 0;
-        // Counts ingredients already met. item and _count keep the last missing one, for the earn
-        // button.
+        int missingCount = 0;
+        // Counts ingredients already met. item and missingCount keep the last missing one, for the
+        // earn button.
         for (int i = 0; i < recipe.ingredients.Length; i++)
         {
             if (ingredients[i].isEnough)
             {
-                cnt++;
+                metCount++;
             }
             else
             {
                 item = ingredients[i].Type;
-                _count = recipe.ingredients[i].count - InventoryBackpack.Instance.GetItemCount(item);
+                missingCount = recipe.ingredients[i].count - InventoryBackpack.Instance.GetItemCount(item);
             }
         }
 
@@ -112,14 +112,14 @@ public class RecipeDetails : MonoBehaviour
         {
             // The earn button appears only when exactly one ingredient is missing, and only if the
             // reward rate is not zero.
-            if (cnt == recipe.ingredients.Length - 1)
+            if (metCount == recipe.ingredients.Length - 1)
             {
                 print("ShowButton " + item);
 
                 earnButton.SetActive(true);
                 earnButton.GetComponentInChildren<Text>().text = "Earn " + item;
                 neededItem = item;
-                neededItemCount = _count;
+                neededItemCount = missingCount;
             }
             else
             {
