@@ -117,11 +117,11 @@ public class GameController : MonoBehaviour
     [Header("Debug")]
     public float startWorldTimer = 0f;
     #region Debug
-    public void Debug_Print(string text) //+
+    public void Debug_Print(string text)
     {
         print(text);
     }
-    public void Debug_LevelUp() //+
+    public void Debug_LevelUp()
     {
         // Adds exactly the XP still missing for the next level.
         playerData.PlayerXPAdd(playerData.playerXPtogetLVL - playerData.playerXP);
@@ -226,7 +226,7 @@ public class GameController : MonoBehaviour
         }
 
     }
-    public void UseItem(string type) //+
+    public void UseItem(string type)
     {
         this.CreateItem(type);
     }
@@ -271,7 +271,7 @@ public class GameController : MonoBehaviour
         return go;
     }
 
-    public void CreateItem(string type) //+
+    public void CreateItem(string type)
     {
         RaycastHit hit;
         GeneralItem item = ItemsSetup.Instance.GetStats(type);
@@ -399,14 +399,14 @@ public class GameController : MonoBehaviour
             lootsInRange.Clear();
         }
     }
-    public void LootTheItem(string type) //+
+    public void LootTheItem(string type)
     {
         if (InventoryBackpack.Instance.FreeSpaceForItem(type) > 0)
         {
             LootTheItem(type, 1);
         }
     }
-    public void LootTheItem(string type, int count = 1, bool hidden = false) //+
+    public void LootTheItem(string type, int count = 1, bool hidden = false)
     {
         // Zero or negative counts are ignored.
         if (count <= 0) { return; }
@@ -517,11 +517,11 @@ public class GameController : MonoBehaviour
             BoxPack.Instance.loot.SelfDistruction();
         }
     }
-    public void UpdateItems() //+
+    public void UpdateItems()
     {
 
     }
-    public void ConsumeItem(string type, int count) //+
+    public void ConsumeItem(string type, int count)
     {
         // Removes units one at a time. Once the item runs out, further calls do nothing and no
         // error is reported.
@@ -530,7 +530,7 @@ public class GameController : MonoBehaviour
             ConsumeItem(type);
         }
     }
-    public bool ConsumeItem(string type) //+
+    public bool ConsumeItem(string type)
     {
 
         if (inventoryBackpack.HaveItem(type) && inventoryBackpack.GetItemCount(type) > 0)
@@ -553,12 +553,12 @@ public class GameController : MonoBehaviour
         }
         return false;
     }
-    public void Equip(string type) //+
+    public void Equip(string type)
     {
         weaponController.ChangeWeaponTo(type);
     }
 
-    public void Eat(string type) //+
+    public void Eat(string type)
     {
         playerData.ChangeStats((FoodItem)ItemsSetup.Instance.GetStats(type));
         soundEat.Play();
@@ -597,7 +597,7 @@ public class GameController : MonoBehaviour
         graphic.UpdateSprites();
     }
 
-    public void Wear(string type) //+
+    public void Wear(string type)
     {
         GeneralItem item = ItemsSetup.Instance.GetStats(type);
         ConsumeItem(type);
@@ -628,7 +628,7 @@ public class GameController : MonoBehaviour
     /// on = true pauses the game, shows the game GUI, hides the intro and makes the joystick's
     /// first child opaque. false does the reverse, with the joystick fully transparent.
     /// </summary>
-    public void SwitchIntro(bool on) //+
+    public void SwitchIntro(bool on)
     {
         SetPause(on);
         ScreenGameGUI.SetActive(on);
@@ -641,7 +641,7 @@ public class GameController : MonoBehaviour
         }
         joy.transform.GetChild(0).GetComponent<Image>().color = joystickColor;
     }
-    public void CloseInventory() //+
+    public void CloseInventory()
     {
         if (inventoryPanel.activeSelf)
         {
@@ -656,7 +656,7 @@ public class GameController : MonoBehaviour
             SetPause(false);
         }
     }
-    public void OpenTutor() //+
+    public void OpenTutor()
     {
         // Only the presence of the "tutor" key matters, so the tutorial is shown once per device.
         tutorOpened = PlayerPrefs.HasKey("tutor");
@@ -672,12 +672,12 @@ public class GameController : MonoBehaviour
             PlayerPrefs.SetString("tutor", "true");
         }
     }
-    public void HideJOY() //+
+    public void HideJOY()
     {
         joy.GetComponent<Canvas>().enabled = false;
         joystickImage.enabled = false;
     }
-    public void ShowJOY() //+
+    public void ShowJOY()
     {
         joy.GetComponent<Canvas>().enabled = true;
         joystickImage.enabled = true;
@@ -698,7 +698,7 @@ public class GameController : MonoBehaviour
         Time.timeScale = 1f;
 
     }
-    public void SetPause(bool on) //+
+    public void SetPause(bool on)
     {
         bool wasPaused = this.playerData.gameState == GameState.Pause;
         if (on)
@@ -723,11 +723,11 @@ public class GameController : MonoBehaviour
         }
     }
 
-    public void DeleteFileAt(string filename) //+
+    public void DeleteFileAt(string filename)
     {
         File.Delete(Application.persistentDataPath + "/" + filename);
     }
-    public Texture2D LoadTextureFromFile(string filename) //+
+    public Texture2D LoadTextureFromFile(string filename)
     {
         // The 1x1 texture is resized by LoadImage. A missing file returns null rather than an
         // empty texture.
@@ -743,7 +743,7 @@ public class GameController : MonoBehaviour
         }
         return texture;
     }
-    public void SaveTextureToFile(Texture2D texture, string filename) //+
+    public void SaveTextureToFile(Texture2D texture, string filename)
     {
         // Any existing file with this name is overwritten.
         File.WriteAllBytes(Application.persistentDataPath + "/" + filename, texture.EncodeToPNG());
