@@ -46,7 +46,7 @@ namespace UnityEngine
         public static T CreateInstance<T>() where T : ScriptableObject
         {
             T o = Activator.CreateInstance<T>();
-            Ser.Defaults(o, 0);
+            SerializedFields.Defaults(o, 0);
             return o;
         }
     }

@@ -61,7 +61,7 @@ namespace UnityEngine
                 if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
             if (t.IsInstanceOfType(transform)) return transform;
             Component c = Attach(t);
-            Ser.Defaults(c, 0);
+            SerializedFields.Defaults(c, 0);
             if (c is Behaviour b) Engine.Wake(b);
             return c;
         }

@@ -41,7 +41,7 @@ namespace UnityEngine
             Engine.defer++;
             GameObject g = Copy(original as GameObject ?? ((Component)(Object)original).gameObject, map);
             g.name += "(Clone)";
-            foreach (var kv in map) if (kv.Key is Component) Ser.CopyFields(kv.Key, kv.Value, map, 0);
+            foreach (var kv in map) if (kv.Key is Component) SerializedFields.CopyFields(kv.Key, kv.Value, map, 0);
             if (parent) g.transform.SetParent(parent, false);
             if (place) { g.transform.position = position; g.transform.rotation = rotation; }
             Engine.EndDefer();
@@ -64,7 +64,7 @@ namespace UnityEngine
     }
 
     // What Unity serializes: public or [SerializeField] instance fields; [Serializable] classes, lists, arrays.
-    static class Ser
+    static class SerializedFields
     {
         static IEnumerable<FieldInfo> Fields(Type t)
         {
