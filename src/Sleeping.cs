@@ -88,9 +88,9 @@ public class Sleeping : MonoBehaviour
         {
             timer -= Time.deltaTime;
             #region animFader
-            // With sleepTime 3, timer runs from 6 to 0. At 6, clearness is 2 and is clamped to 1, so
-            // the screen is clear. At 4, clearness is 0 and the screen is black. From 4 to 2, it is
-            // below 0, so the screen stays black. From 2 to 0, it clears again.
+            // With sleepTime 3, timer runs from 6 to 0. At 6, clearness is 2 and is clamped to 1,
+            // so the screen is clear. At 4, clearness is 0 and the screen is black. From 4 to 2, it
+            // is below 0, so the screen stays black. From 2 to 0, it clears again.
             clearness = Mathf.Abs(timer - sleepTime) - 1;
 
             if (clearness > 1) //анимация спит

@@ -58,8 +58,8 @@ public class VehicleAirplane : MonoBehaviour
 
 
     /// <summary>
-    /// throttle and yaw are reset to 0 every step and nothing here sets them, so the branches that test
-    /// them never run as written.
+    /// throttle and yaw are reset to 0 every step and nothing here sets them, so the branches that
+    /// test them never run as written.
     /// </summary>
     float h, v, throttle, boost, yaw = 0;
 
